@@ -1,0 +1,15 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using WelveRel.Models;
+
+namespace WelveRel.UIForms.Views
+{
+	[XamlCompilation (XamlCompilationOptions.Compile)]
+	public partial class TicketCell : ViewCell
+	{
+		public TicketCell ()
+		{
+			InitializeComponent ();
+		}
+	}
+}

@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace WelveRel.UIForms.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class BigSpacerCell : ViewCell
+    {
+        public BigSpacerCell()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace WelveRel.BusinessLogic
+{
+    public class UserNeedsToLoginException : Exception
+    {
+        public UserNeedsToLoginException(string message) : base(message) { }
+    }
+}

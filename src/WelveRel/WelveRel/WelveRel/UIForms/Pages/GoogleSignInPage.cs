@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace WelveRel.UIForms.Pages
+{
+    public class GoogleSignInPage : ContentPage
+    {
+        public GoogleSignInPage()
+        {
+        }
+    }
+}

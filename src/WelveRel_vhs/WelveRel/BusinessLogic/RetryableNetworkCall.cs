@@ -1,0 +1,81 @@
+using System;
+using System.Threading.Tasks;
+using WelveRel.Network;
+
+namespace WelveRel.BusinessLogic
+{
+	public class RetryabledNetworkCall<T> where T : ApiResponse
+    {
+        private Task<T> NetworkCall;
+        private Func<Task<bool>> LoginTask;
+
+
+        public RetryabledNetworkCall(Func<Task<bool>> loginTask, Task<T> networkCall ) {
+            NetworkCall = networkCall;
+
+            LoginTask = loginTask;
+
+        }
+
+
+        public async Task<T> TryWithRelogin(int timeoutRetry =1, int invalidLoginRetry = 1)
+        {
+
+
+
+            T response = await NetworkCall;
+
+            if (response.Code == ResponseCode.OK) {
+                return response;
+            }
+
+
+            if (response.Code == ResponseCode.UNAUTHORIZED)
+            {
+				if (invalidLoginRetry > 0)
+				{
+					var loginSucessful = await LoginTask();
+
+					if (loginSucessful)
+					{
+						return await TryWithRelogin(timeoutRetry, --invalidLoginRetry);
+					}
+				}
+                throw new UserNeedsToLoginException("Relogin didn't work");
+                
+
+
+                
+            }
+
+
+			try
+			{
+                BusinessFacade.StandarResponseEvaluation(response, "TryWithRelogin Call timeoutRetry: " + timeoutRetry + " invalidLoginRetry: "+ invalidLoginRetry);
+			}
+			catch (Exception exc)
+			{
+				if (exc is TimeoutException)
+				{
+					if (timeoutRetry > 0)
+					{
+						return await TryWithRelogin(--timeoutRetry, invalidLoginRetry);
+					}
+					else
+					{
+						throw new TimeoutException("Retried but still timeout");
+					}
+				}
+				else
+				{
+					throw exc;
+				}
+
+
+			}
+
+            return response;
+           
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System.Net.Http;
+using Newtonsoft.Json.Linq;
+using System.Collections.Generic;
+using WelveRel.Logging;
+using Newtonsoft.Json;
+using WelveRel.BusinessLogic;
+using Plugin.Share;
+using WelveRel.BusinessData;
+
+namespace WelveRel.Network
+{
+	public class EventFeedResponse : ApiResponse
+	{
+		public List<VHSEventData> Events;
+    }
+}

@@ -1,0 +1,14 @@
+using System.Net.Http;
+using Newtonsoft.Json.Linq;
+using System.Collections.Generic;
+using WelveRel.Logging;
+using Newtonsoft.Json;
+using WelveRel.BusinessLogic;
+using Plugin.Share;
+using WelveRel.BusinessData;
+
+namespace WelveRel.Network {
+	public class VHSVideoFeedResponse : ApiResponse {
+		public List<MediaData> Videos;
+	}
+}

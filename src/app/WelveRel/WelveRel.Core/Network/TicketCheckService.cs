@@ -1,0 +1,7 @@
+using WelveRel.BusinessLogic;
+using WelveRel.Logging;
+using Newtonsoft.Json;
+
+namespace WelveRel.Network
+{
+}
