@@ -18,7 +18,7 @@ namespace WelveRel {
         private UploadLogic _UploadLogic;
         private IApiRequests NetworkF;
 
-        public static IBusinessFacade Instance {
+        public static BusinessFacade Instance {
             get {
                 if (_instance == null)
                 {

@@ -1,6 +1,6 @@
 using WelveRel.Network;
 
-namespace WelveRel {
+namespace WelveRel.Network {
     public class NetworkFacade {
         private static IApiRequests _instance;
 

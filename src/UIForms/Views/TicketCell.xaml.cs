@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using WelveRel.Models;
 
 namespace WelveRel.UIForms.Views
 {

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Input;
 using Xamarin.Forms;
 using WelveRel.BusinessLogic.MediaDownload;
-using WelveRel.Common.Utils;
 using WelveRel.Resources;
 
 namespace WelveRel.ViewModel

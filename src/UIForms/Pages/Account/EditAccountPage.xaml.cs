@@ -120,6 +120,7 @@ namespace WelveRel.UIForms.Pages
 			EditButton.Clicked += EditAccount;
 			ChangePasswordButton.Clicked += NavigateToChangePassword;
 			AGBButton.Clicked += NavigateToAGBs;
+			LogoutButton.Clicked += ContentPageExtensions.Logout;
 		}
 
 		void EntryChanged(object sender, TextChangedEventArgs e)

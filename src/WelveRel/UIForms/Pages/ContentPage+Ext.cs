@@ -12,7 +12,7 @@ namespace WelveRel.UIForms.Pages
     public static class ContentPageExtensions
     {
 
-        public static async Task<Boolean> ShowGeneralUserExceptionMessage(Page contentPage, Exception e)
+        public static async Task<Boolean> ShowGeneralUserExceptionMessage(this Page contentPage, Exception e)
         {
             if (e is TimeoutException)
             {

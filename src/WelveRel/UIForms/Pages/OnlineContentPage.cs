@@ -1,6 +1,5 @@
 namespace WelveRel.UIForms.Pages
 {
-	using WelveRel.Environment;
 	using Xamarin.Forms;
 
 	public class OnlineContentPage : ContentPage

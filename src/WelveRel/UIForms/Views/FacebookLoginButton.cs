@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 
-using HB.Framework.UIForms.User;
 
 namespace WelveRel.UIForms.Views
 {

@@ -92,7 +92,7 @@ namespace WelveRel
 
 			if (BusinessFacade.Instance.GetCredentials() != null)
 			{
-				AccountRootPage = CreateNavigationPage(AccountRootPage, new MyAccountPage());
+				AccountRootPage = CreateNavigationPage(AccountRootPage, new EditAccountPage());
 				MyMediaRootPage = CreateNavigationPage(MyMediaRootPage, new MyMediaPage());
 				TicketsRootPage = CreateNavigationPage(TicketsRootPage, new MyTicketPage());
 			}

@@ -2,8 +2,6 @@ using System;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Xamarin.Forms.Xaml.Internals;
-using WelveRel.UIForms.Responders;
 
 namespace WelveRel.UIForms.Pages
 {

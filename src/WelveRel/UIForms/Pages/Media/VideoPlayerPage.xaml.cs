@@ -3,13 +3,9 @@ namespace WelveRel.UIForms.Pages
 	using Octane.Xam.VideoPlayer;
 	using Octane.Xam.VideoPlayer.Events;
 	using System;
-	using WelveRel.Ads;
-	using WelveRel.Environment;
 	using WelveRel.Resources;
-	using WelveRel.UIForms.Views.TabBarView;
+	using static WelveRel.UIForms.Views.TabBarView;
 	using Xamarin.Forms;
-	using Xamarin.Forms.PlatformConfiguration;
-	using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 	using Xamarin.Forms.Xaml;
 
 	[XamlCompilation (XamlCompilationOptions.Compile)]

@@ -71,7 +71,7 @@ namespace WelveRel.UIForms.Pages
 		}
 
 		private void NavigateToAGBs(object sender, EventArgs args){
-            WelveRel.UIForms.Pages.MainPage.NavigationPushAsync(this, new AGBsPage(), true);
+            MainPage.NavigationPushAsync(this, new AGBsPage(), true);
 		}
 
 		protected override void OnAppearing()

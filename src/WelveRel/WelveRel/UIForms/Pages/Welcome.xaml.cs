@@ -1,5 +1,4 @@
 using System;
-using Plugin.Share.Abstractions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

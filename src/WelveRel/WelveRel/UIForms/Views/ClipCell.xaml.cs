@@ -1,5 +1,4 @@
 using WelveRel.ViewModel;
-using Octane.Xam.VideoPlayer.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

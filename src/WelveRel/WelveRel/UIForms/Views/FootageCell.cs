@@ -1,5 +1,4 @@
 using FFImageLoading.Forms;
-using FFImageLoading.Transformations;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 namespace WelveRel.UIForms.Views

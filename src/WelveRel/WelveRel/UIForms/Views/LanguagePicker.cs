@@ -28,10 +28,10 @@ namespace WelveRel.UIForms.Views
 		{
 			String newLanguageShort = selectedIndexToLanguageShort[SelectedIndex];
 
-			CultureInfo selectedCulture = BusinessLogic.GlobalizationHelper.GetCurrentCulture();
-            BusinessLogic.GlobalizationHelper.SetCurrentCulture(newLanguageShort);
+			CultureInfo selectedCulture = GlobalizationHelper.GetCurrentCulture();
+            GlobalizationHelper.SetCurrentCulture(newLanguageShort);
             // call listener only if the culture was really changed
-			if (OnCurrentCultureChanged != null && selectedCulture != BusinessLogic.GlobalizationHelper.GetCurrentCulture())
+			if (OnCurrentCultureChanged != null && selectedCulture != GlobalizationHelper.GetCurrentCulture())
 			{
 				OnCurrentCultureChanged(newLanguageShort);
 			}
@@ -40,14 +40,14 @@ namespace WelveRel.UIForms.Views
 		protected void RefreshLanguageList()
 		{
             int indexCounter = 0;
-            String currentLanguage = BusinessLogic.GlobalizationHelper.GetCurrentCulture().Name;
-            Dictionary<String, String> cultureNameToDisplayNameResourceKey = BusinessLogic.GlobalizationHelper.CultureNameToResourceKey;
+            String currentLanguage = GlobalizationHelper.GetCurrentCulture().Name;
+            Dictionary<String, String> cultureNameToDisplayNameResourceKey = GlobalizationHelper.CultureNameToResourceKey;
             // sets reversed mapping of selectedIndexToLanguageShort.
             selectedIndexToLanguageShort = new string[cultureNameToDisplayNameResourceKey.Count];
             foreach (KeyValuePair<string, string> cultureInfo in cultureNameToDisplayNameResourceKey)
             {
                 string cultureName = cultureInfo.Key;
-                string cultureDisplayName = BusinessLogic.GlobalizationHelper.GetText(cultureInfo.Value);
+                string cultureDisplayName = GlobalizationHelper.GetText(cultureInfo.Value);
                 selectedIndexToLanguageShort[indexCounter] = cultureName;
 
                 if(indexCounter < Items.Count)

@@ -1,5 +1,4 @@
 using System;
-using WelveRel.Logging;
 using Newtonsoft.Json;
 
 namespace WelveRel.Network

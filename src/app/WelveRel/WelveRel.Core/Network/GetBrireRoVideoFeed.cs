@@ -1,7 +1,6 @@
 using System.Net.Http;
 using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
-using WelveRel.Logging;
 using Newtonsoft.Json;
 using WelveRel.BusinessLogic;
 using Plugin.Share;

@@ -1,5 +1,4 @@
 using WelveRel.BusinessLogic;
-using WelveRel.Logging;
 using Newtonsoft.Json;
 
 namespace WelveRel.Network

@@ -1,6 +1,5 @@
 using System.Net.Http;
 using Newtonsoft.Json.Linq;
-using WelveRel.Logging;
 using Newtonsoft.Json;
 using WelveRel.BusinessLogic;
 using Plugin.Share;

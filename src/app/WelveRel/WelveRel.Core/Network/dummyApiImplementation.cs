@@ -3,7 +3,6 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
-using WelveRel.Logging;
 using Newtonsoft.Json;
 using WelveRel.BusinessLogic;
 using System.IO;

@@ -1,6 +1,5 @@
 using System;
 using WelveRel.BusinessLogic;
-using WelveRel.Data;
 using WelveRel.Resources;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Octane.Xam.VideoPlayer.Forms;
 using Octane.Xam.VideoPlayer;
 using FFImageLoading.Forms;
 using WelveRel.UIForms.Views;

@@ -123,7 +123,7 @@ namespace WelveRel.UIForms.Pages
 						
 						item.DateAdded = mediaData.DateAdded;
 						item.IsPublished = mediaData.Published;
-						item.CellType = mediaData.Source == MediaSource.Clip ? UserClipItem.UserClipItemCellType.ClipCell : UserClipItem.UserClipItemCellType.PhotoCell;
+						item.CellType = mediaData.Source == MediaSource.Clip ? UserClipItem.UserClipItemCellType.ClipCell : UserClipItem.UserClipItemCellType.FootageCell;
 					} else {
 						UserClipItem item = new UserClipItem (
 							mediaData.Id,
@@ -161,7 +161,7 @@ namespace WelveRel.UIForms.Pages
 								}),
 							mediaData.DateAdded,
 							mediaData.Published,
-							mediaData.Source == MediaSource.Clip ? UserClipItem.UserClipItemCellType.ClipCell : UserClipItem.UserClipItemCellType.PhotoCell);
+							mediaData.Source == MediaSource.Clip ? UserClipItem.UserClipItemCellType.ClipCell : UserClipItem.UserClipItemCellType.FootageCell);
 						item.Page = this;
 						itemList.Add (item);
 					}

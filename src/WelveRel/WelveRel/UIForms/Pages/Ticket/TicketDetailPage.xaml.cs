@@ -5,7 +5,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using WelveRel.BusinessLogic;
 using WelveRel.BusinessData;
-using WelveRel.UIForms.Styles;
 using ZXing;
 using ZXing.Mobile;
 using ZXing.Net.Mobile.Forms;

@@ -59,7 +59,7 @@ namespace WelveRel.UIForms.Pages
 						existingData.DownloadUrl = null;
 						existingData.Background = mediaData.Thumbnail;
 						existingData.ItemTappedCommand = new Command((item) => PlayVideo(mediaData));
-						existingData.OnShareTapped = new Command((item) => ShareItem(mediaData));
+						existingData.OnShareTapped = new Command<object>((item) => ShareItem(mediaData));
 						existingData.DateAdded = mediaData.DateAdded;
 						existingData.IsPublished = true;
 						existingData.CellType = UserClipItem.UserClipItemCellType.ClipCell;
@@ -69,7 +69,7 @@ namespace WelveRel.UIForms.Pages
 						// We add new data.
 						UserClipItem newItem = new UserClipItem(
 							mediaData.Id, mediaData.Title.ToUpper(), string.Empty, null, mediaData.Thumbnail, 
-							new Command((item) => PlayVideo(mediaData)), null, new Command((item) => ShareItem(mediaData)), null, null,
+							new Command((item) => PlayVideo(mediaData)), null, new Command<object>((item) => ShareItem(mediaData)), null, null,
 							mediaData.DateAdded, true, UserClipItem.UserClipItemCellType.ClipCell);
 						newItem.Page = this;
 						itemList.Add(newItem);

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using WelveRel.Utils;
 using Octane.Xam.VideoPlayer.Events;
 using Octane.Xam.VideoPlayer;
 

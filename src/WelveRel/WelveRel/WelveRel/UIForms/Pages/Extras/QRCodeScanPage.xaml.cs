@@ -9,7 +9,6 @@ using WelveRel.BusinessData;
 using WelveRel.UIForms.Pages;
 
 using Plugin.Share;
-using Plugin.Share.Abstractions;
 
 namespace WelveRel
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
 
-using WelveRel.Model;
 using WelveRel.Resources;
 using WelveRel.UIForms.Views;
 using WelveRel.ViewModel;
