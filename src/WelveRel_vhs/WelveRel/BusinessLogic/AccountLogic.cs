@@ -146,6 +146,7 @@ namespace WelveRel.BusinessLogic
         public void Logout() {
             DeletePersistentAccount ();
             Credentials = null;
+            SetTokenInvalid ();
         }
 
         public async Task<bool> UpdateAccount (string firstName, string lastName, string language) {

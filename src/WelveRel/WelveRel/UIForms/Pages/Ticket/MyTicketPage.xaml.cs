@@ -84,7 +84,7 @@ namespace WelveRel.UIForms.Pages {
                         var ticketItem = itemList[i];
                         ticketItem.TicketId = ticketData.TicketId;
                         ticketItem.DateAdded = ticketData.DateAdded.Substring(0, 10);
-                        ticketItem.CellType = (i == 0) ? TicketItem.TicketItemCellType.BigSpacerCell : TicketItem.TicketItemCellType.SpacerCell;
+                        ticketItem.CellType = (i == 0) ? TicketItem.TicketItemCellType.FirstTicketCell : TicketItem.TicketItemCellType.TicketCell;
                         ticketItem.ItemTappedCommand = new Command(
                             () => {
                                 MainPage.NavigationPushAsync(this, new TicketDetailPage(ticketData));
@@ -97,7 +97,7 @@ namespace WelveRel.UIForms.Pages {
                         itemList.Add(new TicketItem(
                             ticketData.TicketId, 
                             ticketData.DateAdded.Substring(0, 10),
-                            (i == 0) ? TicketItem.TicketItemCellType.BigSpacerCell : TicketItem.TicketItemCellType.SpacerCell, 
+                            (i == 0) ? TicketItem.TicketItemCellType.FirstTicketCell : TicketItem.TicketItemCellType.TicketCell, 
                             new Command(
                                 () => {
                                 MainPage.NavigationPushAsync(this, new TicketDetailPage(ticketData));
