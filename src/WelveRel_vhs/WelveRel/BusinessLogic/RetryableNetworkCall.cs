@@ -25,7 +25,7 @@ namespace WelveRel.BusinessLogic
 
             T response = await NetworkCall;
 
-            if (response.Code == ResponseCode.OK) {
+            if (response.Code == ResponseCode.OK || response.Code == ResponseCode.CREATED) {
                 return response;
             }
 

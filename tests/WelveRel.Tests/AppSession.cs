@@ -1,0 +1,74 @@
+using System;
+using System.IO;
+using System.Linq;
+using Microsoft.AspNetCore.Builder;
+using WelveRel.Console;
+using Xamarin.Forms.Platform;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace WelveRel.Tests
+{
+	/// <summary>The backend stand-in on a free loopback port, which the app's setting points at.</summary>
+	public sealed class Server : IDisposable
+	{
+		private readonly WebApplication app;
+
+		public Server()
+		{
+			app = BackendServer.Create("http://127.0.0.1:0");
+			app.StartAsync().Wait();
+			Url = app.Urls.First() + "/";
+			Environment.SetEnvironmentVariable("WELVEREL_API", Url);
+		}
+
+		public string Url { get; private set; }
+
+		public void Dispose()
+		{
+			app.StopAsync().Wait();
+		}
+	}
+
+	/// <summary>The app started as the console head starts it, in a data folder of its own.</summary>
+	public sealed class AppSession : IDisposable
+	{
+		public AppSession(string dataFolder = null)
+		{
+			DataFolder = dataFolder ?? Directory.CreateTempSubdirectory("welverel").FullName;
+			Platform = new ConsolePlatform(DataFolder);
+			Head.Setup(Platform, DataFolder);
+			Platform.Start(() => new App());
+		}
+
+		public string DataFolder { get; private set; }
+
+		public ConsolePlatform Platform { get; private set; }
+
+		public string Do(string command)
+		{
+			return Platform.Execute(command);
+		}
+
+		/// <summary>Waits until the screen shows the text, and answers the screen.</summary>
+		public string WaitFor(string text, int timeoutMs = 15000)
+		{
+			Assert.True(Platform.WaitFor(text, timeoutMs), "'" + text + "' not shown on:\n" + Platform.Screen);
+			return Platform.Screen;
+		}
+
+		/// <summary>Quits the app and starts it again on the same data folder.</summary>
+		public AppSession Restart()
+		{
+			Dispose();
+			return new AppSession(DataFolder);
+		}
+
+		public void Dispose()
+		{
+			Platform.Execute("quit");
+			Platform.Stop();
+		}
+	}
+}
