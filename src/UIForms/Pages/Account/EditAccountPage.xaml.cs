@@ -109,6 +109,7 @@ namespace WelveRel.UIForms.Pages
             SuccessMessage.Text = WelveRel.Resources.AppTextResources.EDIT_ACCOUNT_EDIT_CONFIRMATION;
             ChangePasswordButton.Text = WelveRel.Resources.AppTextResources.EDIT_ACCOUNT_CHANGE_PW_BUTTON.ToUpper();
             AGBButton.Text = WelveRel.Resources.AppTextResources.EDIT_ACCOUNT_AGB_BUTTON.ToUpper();
+            LogoutButton.Text = WelveRel.Resources.AppTextResources.LOGOUT_BUTTON.ToUpper();
             LanguageButtonsView.UpdateButtonStyles();
             GlobalizationHelper.SetCurrentCulture(oldLangShort);
             EntryChanged(null, null);
