@@ -50,6 +50,7 @@ namespace Xamarin.Forms
 
 		// The alerts waiting for an answer, oldest first.
 		public static IReadOnlyList<AlertRequest> PendingAlerts { get { lock (alerts) return alerts.ToList(); } }
+		internal static void ForgetAlerts() { lock (alerts) alerts.Clear(); }
 
 		public Task DisplayAlert(string title, string message, string cancel)
 		{

@@ -269,4 +269,3 @@ namespace Xamarin.Forms.Xaml
 	}
 }
 
-// Namespaces the app imports without using anything from them.

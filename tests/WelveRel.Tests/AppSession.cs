@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Microsoft.AspNetCore.Builder;
 using WelveRel.Console;
 using Xamarin.Forms.Platform;
@@ -37,6 +38,8 @@ namespace WelveRel.Tests
 		public AppSession(string dataFolder = null)
 		{
 			DataFolder = dataFolder ?? Directory.CreateTempSubdirectory("welverel").FullName;
+			// as in a new process, the UI language is read again from the data folder
+			typeof(GlobalizationHelper).GetField("isInitialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 			Platform = new ConsolePlatform(DataFolder);
 			Head.Setup(Platform, DataFolder);
 			Platform.Start(() => new App());

@@ -70,6 +70,7 @@ namespace Xamarin.Forms.Platform
 
 		public void Start(Func<Application> createApp)
 		{
+			Page.ForgetAlerts(); // alerts of an app run before in this process
 			dispatcher = new UiDispatcher();
 			dispatcher.WorkItemCompleted += Reconcile;
 			DeviceRequests.Reported += OnRequest;
