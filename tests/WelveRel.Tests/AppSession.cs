@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Microsoft.AspNetCore.Builder;
 using WelveRel.Console;
 using Xamarin.Forms.Platform;
@@ -39,6 +40,9 @@ namespace WelveRel.Tests
 			DataFolder = dataFolder ?? Directory.CreateTempSubdirectory("welverel").FullName;
 			Platform = new ConsolePlatform(DataFolder);
 			Head.Setup(Platform, DataFolder);
+			// A start is a new process on the phone: the language is read again from the properties or the device
+			typeof(GlobalizationHelper).GetField("isInitialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+			typeof(App).Assembly.GetType("WelveRel.Resources.AppTextResources").GetProperty("Culture", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			Platform.Start(() => new App());
 		}
 
