@@ -42,6 +42,9 @@ namespace WelveRel.Tests
 			typeof(GlobalizationHelper).GetField("isInitialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 			Platform = new ConsolePlatform(DataFolder);
 			Head.Setup(Platform, DataFolder);
+			// A start is a new process on the phone: the language is read again from the properties or the device
+			typeof(GlobalizationHelper).GetField("isInitialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+			typeof(App).Assembly.GetType("WelveRel.Resources.AppTextResources").GetProperty("Culture", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			Platform.Start(() => new App());
 		}
 
