@@ -38,8 +38,6 @@ namespace WelveRel.Tests
 		public AppSession(string dataFolder = null)
 		{
 			DataFolder = dataFolder ?? Directory.CreateTempSubdirectory("welverel").FullName;
-			// as in a new process, the UI language is read again from the data folder
-			typeof(GlobalizationHelper).GetField("isInitialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 			Platform = new ConsolePlatform(DataFolder);
 			Head.Setup(Platform, DataFolder);
 			// A start is a new process on the phone: the language is read again from the properties or the device

@@ -446,7 +446,6 @@ namespace Xamarin.Forms.Platform
 			try { OnUi(() => { if (app != null) app.SendSleep(); return true; }); }
 			catch (Exception e) { Console.Error.WriteLine("OnSleep failed: " + e.Message); }
 			stopped = true;
-			lock (Page.alerts) Page.alerts.Clear(); // the ended app's open alerts go with it
 			DeviceRequests.Reported -= OnRequest;
 			dispatcher.WorkItemCompleted -= Reconcile;
 			dispatcher.Dispose();
