@@ -403,7 +403,8 @@ namespace Xamarin.Forms.Platform
 			return (error == null ? "" : error + Environment.NewLine) + body + RequestLines();
 		}
 
-		string ExecuteCore(string commandLine, out string body)
+		// 'progress' gets the screen while the app stays busy (e.g. an upload status shown for a second).
+		string ExecuteCore(string commandLine, out string body, Action<string> progress = null)
 		{
 			body = "";
 			if (stopped || dispatcher == null) return "? the app is not running";
@@ -433,7 +434,9 @@ namespace Xamarin.Forms.Platform
 				}
 				catch (Exception e) { return "? " + e.Message; }
 			});
-			WaitIdle();
+			if (progress == null) WaitIdle();
+			else for (var end = DateTime.UtcNow + IdleCap; !dispatcher.WaitIdle(Quiet, TimeSpan.FromMilliseconds(300)) && DateTime.UtcNow < end; )
+				progress(OnUi(RenderBody));
 			body = OnUi(RenderBody);
 			return error;
 		}
@@ -479,12 +482,12 @@ namespace Xamarin.Forms.Platform
 				lock (printGate)
 				{
 					if (echo) print("> " + line.Trim());
-					string body;
-					var error = ExecuteCore(line, out body);
+					string body, shown = null;
+					var error = ExecuteCore(line, out body, b => { if (b != lastBody) { lastBody = shown = b; print(b); } });
 					if (error != null) print(error);
 					if (stopped) break;
 					lastBody = body;
-					print(body + RequestLines());
+					if (body != shown || error != null || RequestLines().Length > 0) print(body + RequestLines());
 					lock (requests) requests.Clear();
 				}
 			}
