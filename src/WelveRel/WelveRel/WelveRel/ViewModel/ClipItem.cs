@@ -56,6 +56,7 @@ namespace WelveRel.ViewModel
                 this._isPublished = value;
                 this.OnPropertyChanged();
                 this.OnPropertyChanged("IsNotPublished");
+                this.OnPropertyChanged("IsPublishingEnabled");
             }
         }
 
