@@ -11,10 +11,7 @@ namespace WelveRel.Tests
 	{
 		static AppSession Guest()
 		{
-			var app = new AppSession();
-			app.WaitFor("CONTINUE WITHOUT ACCOUNT");
-			app.Do("tap CONTINUE WITHOUT ACCOUNT");
-			app.WaitFor("cell: EXHIBITION");
+			var app = AppSession.Guest();
 			app.Do("tap Account");
 			return app;
 		}

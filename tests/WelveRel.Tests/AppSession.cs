@@ -46,6 +46,29 @@ namespace WelveRel.Tests
 			Platform.Start(() => new App());
 		}
 
+		/// <summary>A first start, continued without an account to the home list.</summary>
+		public static AppSession Guest()
+		{
+			var app = new AppSession();
+			app.WaitFor("CONTINUE WITHOUT ACCOUNT");
+			app.Do("tap CONTINUE WITHOUT ACCOUNT");
+			app.WaitFor("cell: EXHIBITION");
+			return app;
+		}
+
+		/// <summary>Fills the open registration form as a user does (language EN); ends on the account page.</summary>
+		public void CreateAccount(string email, string first = "Anna", string last = "Muster")
+		{
+			Do("type FirstNameEntry " + first);
+			Do("type LastNameEntry " + last);
+			Do("type EmailEntry " + email);
+			Do("type PasswordEntry secret1");
+			Do("tap EN");
+			Do("tap UsageButton");
+			Do("tap CREATE ACCOUNT");
+			WaitFor("== MY ACCOUNT ==");
+		}
+
 		public string DataFolder { get; private set; }
 
 		public ConsolePlatform Platform { get; private set; }

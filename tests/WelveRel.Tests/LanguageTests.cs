@@ -10,9 +10,7 @@ namespace WelveRel.Tests
 		{
 			using (new Server())
 			{
-				var app = new AppSession();
-				app.WaitFor("CONTINUE WITHOUT ACCOUNT");
-				app.Do("tap CONTINUE WITHOUT ACCOUNT");
+				var app = AppSession.Guest();
 				app.Do("tap Account");
 				app.Do("tap CREATE ACCOUNT");
 				string french = app.Do("tap FR");
@@ -21,14 +19,7 @@ namespace WelveRel.Tests
 				Assert.Contains("== ACCOUNT ==", app.Do("tap customBackButton"));
 
 				app.Do("tap CREATE ACCOUNT");
-				app.Do("type FirstNameEntry Lena");
-				app.Do("type LastNameEntry Weber");
-				app.Do("type EmailEntry lena@example.org");
-				app.Do("type PasswordEntry secret1");
-				app.Do("tap EN");
-				app.Do("tap UsageButton");
-				app.Do("tap CREATE ACCOUNT");
-				app.WaitFor("== MY ACCOUNT ==");
+				app.CreateAccount("lena@example.org");
 				app.Do("tap DE");
 				app.Do("tap SPEICHERN");
 				app.WaitFor("Dein Konto wurde gespeichert.");

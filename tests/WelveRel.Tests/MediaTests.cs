@@ -15,27 +15,12 @@ namespace WelveRel.Tests
 
 		static string Today { get { return DateTime.Now.ToString("yyyy-MM-dd"); } }
 
-		// The registration form, filled as a user fills it; ends on the account page.
-		static void CreateAccount(AppSession app, string email)
-		{
-			app.Do("type FirstNameEntry Anna");
-			app.Do("type LastNameEntry Muster");
-			app.Do("type EmailEntry " + email);
-			app.Do("type PasswordEntry secret1");
-			app.Do("tap EN");
-			app.Do("tap UsageButton");
-			app.Do("tap CREATE ACCOUNT");
-			app.WaitFor("== MY ACCOUNT ==");
-		}
-
 		static AppSession Register(string email)
 		{
-			var app = new AppSession();
-			app.WaitFor("CONTINUE WITHOUT ACCOUNT");
-			app.Do("tap CONTINUE WITHOUT ACCOUNT");
+			var app = AppSession.Guest();
 			app.Do("tap Account");
 			app.Do("tap CREATE ACCOUNT");
-			CreateAccount(app, email);
+			app.CreateAccount(email);
 			return app;
 		}
 
@@ -94,7 +79,7 @@ namespace WelveRel.Tests
 				app.Do("tap SCAN TICKET");
 				app.Do("scan 20012001200120012001");
 				app.WaitFor("== REGISTER ==");
-				CreateAccount(app, "rita@example.org");
+				app.CreateAccount("rita@example.org");
 				app.Do("tap Ticket");
 				app.WaitFor("cell: 20012001200120012001");
 

@@ -6,15 +6,6 @@ namespace WelveRel.Tests
 	/// <summary>Issue 3: the start and the jobs of a guest.</summary>
 	public class StartTests
 	{
-		static AppSession Guest()
-		{
-			var app = new AppSession();
-			app.WaitFor("CONTINUE WITHOUT ACCOUNT");
-			app.Do("tap CONTINUE WITHOUT ACCOUNT");
-			app.WaitFor("cell: EXHIBITION");
-			return app;
-		}
-
 		[Fact]
 		public void FirstStartShowsSplashThenWelcomeOnlyOnce()
 		{
@@ -31,7 +22,7 @@ namespace WelveRel.Tests
 		[Fact]
 		public void GuestSeesHomeListUnderTheHomeTitle()
 		{
-			using (var app = Guest())
+			using (var app = AppSession.Guest())
 			{
 				string screen = app.Platform.Screen;
 				Assert.StartsWith("== WELVEREL ==\nWELVEREL", screen);
@@ -45,7 +36,7 @@ namespace WelveRel.Tests
 		[Fact]
 		public void HomeEntriesOpenTheirPagesAndBackReturns()
 		{
-			using (var app = Guest())
+			using (var app = AppSession.Guest())
 			{
 				Assert.Contains("hands-on media exhibition", app.Do("tap EXHIBITION"));
 				Assert.Contains("cell: EXHIBITION", app.Do("tap customBackButton"));
@@ -65,7 +56,7 @@ namespace WelveRel.Tests
 		[Fact]
 		public void TabsNeedAnAccountAndExtrasScansLinks()
 		{
-			using (var app = Guest())
+			using (var app = AppSession.Guest())
 			{
 				Assert.Contains("PLEASE LOG IN TO USE THIS FEATURE.", app.Do("tap My media"));
 				Assert.Contains("PLEASE LOG IN TO USE THIS FEATURE.", app.Do("tap Ticket"));
@@ -81,7 +72,7 @@ namespace WelveRel.Tests
 		[Fact]
 		public void LoginWithAnEmptyFieldShowsTheFormAlert()
 		{
-			using (var app = Guest())
+			using (var app = AppSession.Guest())
 			{
 				app.Do("tap Account");
 				app.Do("tap LOG IN");
