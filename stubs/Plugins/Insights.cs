@@ -6,7 +6,7 @@ namespace Xamarin
 {
     public static class Insights
     {
-        public enum Severity { Warning, Error, Critical }
+        public enum Severity { Warning, Error }
 
         public static void Report(Exception exception, Severity severity = Severity.Warning)
         {

@@ -15,7 +15,6 @@ namespace NControl.Abstractions
         public void Invalidate() { }
 
         public virtual bool TouchesBegan(IEnumerable<NGraphics.Point> points) { return false; }
-        public virtual bool TouchesMoved(IEnumerable<NGraphics.Point> points) { return false; }
         public virtual bool TouchesCancelled(IEnumerable<NGraphics.Point> points) { return false; }
 
         public virtual bool TouchesEnded(IEnumerable<NGraphics.Point> points)

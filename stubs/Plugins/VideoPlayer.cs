@@ -8,7 +8,7 @@ namespace Octane.Xam.VideoPlayer
 {
     public static class Constants
     {
-        public enum PlayerState { IDLE, PREPARING, PREPARED, PLAYING, PAUSED, BUFFERING, COMPLETED, ERROR }
+        public enum PlayerState { IDLE, PREPARING, PLAYING, PAUSED, BUFFERING, ERROR }
     }
 
     public class VideoSource
@@ -19,8 +19,6 @@ namespace Octane.Xam.VideoPlayer
         VideoSource(string source, bool resource) { _source = source; IsResource = resource; }
 
         public static VideoSource FromUri(Uri uri) { return new VideoSource(uri.ToString(), false); }
-        public static VideoSource FromUri(string uri) { return new VideoSource(uri, false); }
-        public static VideoSource FromFile(string file) { return new VideoSource(file, false); }
         public static VideoSource FromResource(string resource) { return new VideoSource(resource, true); }
 
         public override string ToString() { return _source; }
@@ -42,7 +40,6 @@ namespace Octane.Xam.VideoPlayer
 
         public event EventHandler<VideoPlayerStateChangedEventArgs> PlayerStateChanged;
         public event EventHandler<VideoPlayerEventArgs> Playing;
-        public event EventHandler<VideoPlayerEventArgs> Paused;
         public event EventHandler<VideoPlayerEventArgs> Completed;
         public event EventHandler<VideoPlayerErrorEventArgs> Failed;
 
@@ -58,7 +55,7 @@ namespace Octane.Xam.VideoPlayer
                 if (source.IsResource)
                 {
                     player.SetState(Constants.PlayerState.ERROR);
-                    if (player.Failed != null) player.Failed(player, new VideoPlayerErrorEventArgs("Resource not found: " + source, null));
+                    if (player.Failed != null) player.Failed(player, new VideoPlayerErrorEventArgs());
                     return;
                 }
                 player.SetState(Constants.PlayerState.PREPARING);
@@ -75,14 +72,12 @@ namespace Octane.Xam.VideoPlayer
         public void Pause()
         {
             SetState(Constants.PlayerState.PAUSED);
-            if (Paused != null) Paused(this, new VideoPlayerEventArgs());
         }
 
         void SetState(Constants.PlayerState state)
         {
-            var previous = State;
             State = state;
-            if (PlayerStateChanged != null) PlayerStateChanged(this, new VideoPlayerStateChangedEventArgs(previous, state));
+            if (PlayerStateChanged != null) PlayerStateChanged(this, new VideoPlayerStateChangedEventArgs());
         }
     }
 }
@@ -93,15 +88,9 @@ namespace Octane.Xam.VideoPlayer.Events
 
     public class VideoPlayerErrorEventArgs : VideoPlayerEventArgs
     {
-        public VideoPlayerErrorEventArgs(string message, object errorObject) { Message = message; ErrorObject = errorObject; }
-        public string Message { get; private set; }
-        public object ErrorObject { get; private set; }
     }
 
     public class VideoPlayerStateChangedEventArgs : VideoPlayerEventArgs
     {
-        public VideoPlayerStateChangedEventArgs(Constants.PlayerState previousState, Constants.PlayerState currentState) { PreviousState = previousState; CurrentState = currentState; }
-        public Constants.PlayerState PreviousState { get; private set; }
-        public Constants.PlayerState CurrentState { get; private set; }
     }
 }

@@ -37,10 +37,7 @@ namespace ZXing.Net.Mobile.Forms
         public delegate void ScanResultDelegate(Result result);
         public event ScanResultDelegate OnScanResult;
 
-        public ZXingScannerPage(MobileBarcodeScanningOptions options = null) { Options = options; }
-
-        public MobileBarcodeScanningOptions Options { get; private set; }
-        public bool IsScanning { get; set; }
+        public ZXingScannerPage(MobileBarcodeScanningOptions options = null) { }
     }
 
     public class ZXingBarcodeImageView : Image

@@ -36,7 +36,6 @@ namespace Xamarin.Forms
 			set
 			{
 				if (value == mainPage) return;
-				OnPropertyChanging("MainPage");
 				if (mainPage != null && mainPage.Parent == this) mainPage.Parent = null;
 				mainPage = value;
 				if (value != null) value.Parent = this;
@@ -133,7 +132,6 @@ namespace Xamarin.Forms
 		protected virtual void OnResume() { }
 
 		public void SendStart() { OnStart(); }
-		public void SendResume() { OnResume(); }
 		public void SendSleep()
 		{
 			OnSleep();

@@ -23,7 +23,6 @@ namespace Xamarin.Forms
 		public Type DeclaringType { get; private set; }
 		public object DefaultValue { get; private set; }
 		public BindingMode DefaultBindingMode { get; private set; }
-		public bool IsReadOnly { get { return false; } }
 		internal bool IsAttached;
 		internal BindingPropertyChangedDelegate Changed;
 		internal ValidateValueDelegate Validate;
@@ -90,8 +89,6 @@ namespace Xamarin.Forms
 			propertyChanged: (b, o, n) => b.BindingContextChangedCore());
 
 		public event PropertyChangedEventHandler PropertyChanged;
-		public event PropertyChangingEventHandler PropertyChanging;
-		public event EventHandler BindingContextChanged;
 
 		public object BindingContext
 		{
@@ -113,12 +110,6 @@ namespace Xamarin.Forms
 			if (property == null) throw new ArgumentNullException("property");
 			var s = GetSlot(property, false);
 			return s != null && s.IsSet ? s.Value : property.DefaultValue;
-		}
-
-		public bool IsSet(BindableProperty property)
-		{
-			var s = GetSlot(property, false);
-			return s != null && s.IsSet;
 		}
 
 		public void SetValue(BindableProperty property, object value)
@@ -159,7 +150,6 @@ namespace Xamarin.Forms
 			bool same = Equals(old, value);
 			s.FromStyle = fromStyle;
 			if (same) { s.Value = value; s.IsSet = true; return; }
-			OnPropertyChanging(property.PropertyName);
 			s.Value = value; s.IsSet = true;
 			if (s.Binding != null && s.Binding.IsTwoWayOrToSource && !s.Binding.Applying) s.Binding.PushToSource(value);
 			if (property.Changed != null) property.Changed(this, old, value);
@@ -171,7 +161,6 @@ namespace Xamarin.Forms
 			var s = GetSlot(property, false);
 			if (s == null || !s.IsSet) return;
 			object old = s.Value;
-			OnPropertyChanging(property.PropertyName);
 			s.IsSet = false; s.Value = null; s.FromStyle = false;
 			if (!Equals(old, property.DefaultValue))
 			{
@@ -188,12 +177,6 @@ namespace Xamarin.Forms
 			if (s.Binding != null) s.Binding.Detach();
 			s.Binding = new BindingExpression(this, targetProperty, (Binding)binding);
 			s.Binding.Apply();
-		}
-
-		public void RemoveBinding(BindableProperty property)
-		{
-			var s = GetSlot(property, false);
-			if (s != null && s.Binding != null) { s.Binding.Detach(); s.Binding = null; }
 		}
 
 		void BindingContextChangedCore()
@@ -217,14 +200,6 @@ namespace Xamarin.Forms
 
 		protected virtual void OnBindingContextChanged()
 		{
-			var h = BindingContextChanged;
-			if (h != null) h(this, EventArgs.Empty);
-		}
-
-		protected virtual void OnPropertyChanging([CallerMemberName] string propertyName = null)
-		{
-			var h = PropertyChanging;
-			if (h != null) h(this, new PropertyChangingEventArgs(propertyName));
 		}
 
 		protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = null)

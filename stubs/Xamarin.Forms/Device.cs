@@ -12,11 +12,9 @@ namespace Xamarin.Forms
 	public static class Device
 	{
 		public const string iOS = "iOS";
-		public const string Android = "Android";
 
 		// This platform's own name: neither iOS nor Android.
 		public static string RuntimePlatform { get { return "Console"; } }
-		public static TargetIdiom Idiom { get { return TargetIdiom.Phone; } }
 
 		public static void BeginInvokeOnMainThread(Action action)
 		{
@@ -38,11 +36,9 @@ namespace Xamarin.Forms
 				default: return 14;
 			}
 		}
-
-		public static double GetNamedSize(NamedSize size, Element targetElement) { return GetNamedSize(size, targetElement == null ? null : targetElement.GetType()); }
 	}
 
-	public enum DependencyFetchTarget { GlobalInstance, NewInstance }
+	public enum DependencyFetchTarget { GlobalInstance }
 
 	public static class DependencyService
 	{
@@ -67,9 +63,7 @@ namespace Xamarin.Forms
 			}
 		}
 
-		public static void Register<T>() where T : class { lock (gate) { types[typeof(T)] = typeof(T); instances.Remove(typeof(T)); } }
 		public static void Register<T, TImpl>() where T : class where TImpl : class, T { lock (gate) { types[typeof(T)] = typeof(TImpl); instances.Remove(typeof(T)); } }
-		public static void Register<T>(T instance) where T : class { lock (gate) instances[typeof(T)] = instance; }
 	}
 
 	public static class MessagingCenter
@@ -102,40 +96,14 @@ namespace Xamarin.Forms
 			foreach (var s in targets) s.Callback(sender, args);
 		}
 
-		static void Remove(object subscriber, string message, Type senderType, Type argsType)
-		{
-			lock (subscriptions)
-				subscriptions.RemoveAll(s => s.Message == message && s.SenderType == senderType && s.ArgsType == argsType && s.Subscriber.Target == subscriber);
-		}
-
 		public static void Send<TSender, TArgs>(TSender sender, string message, TArgs args) where TSender : class
 		{
 			Deliver(message, typeof(TSender), typeof(TArgs), sender, args);
 		}
 
-		public static void Send<TSender>(TSender sender, string message) where TSender : class
-		{
-			Deliver(message, typeof(TSender), null, sender, null);
-		}
-
 		public static void Subscribe<TSender, TArgs>(object subscriber, string message, Action<TSender, TArgs> callback, TSender source = null) where TSender : class
 		{
 			Add(subscriber, message, typeof(TSender), typeof(TArgs), (s, a) => { if (source == null || source == s) callback((TSender)s, (TArgs)a); });
-		}
-
-		public static void Subscribe<TSender>(object subscriber, string message, Action<TSender> callback, TSender source = null) where TSender : class
-		{
-			Add(subscriber, message, typeof(TSender), null, (s, a) => { if (source == null || source == s) callback((TSender)s); });
-		}
-
-		public static void Unsubscribe<TSender, TArgs>(object subscriber, string message) where TSender : class
-		{
-			Remove(subscriber, message, typeof(TSender), typeof(TArgs));
-		}
-
-		public static void Unsubscribe<TSender>(object subscriber, string message) where TSender : class
-		{
-			Remove(subscriber, message, typeof(TSender), null);
 		}
 	}
 }
@@ -173,12 +141,9 @@ namespace Xamarin.Forms.Platform
 
 		public bool IsRunning { get { return !queue.IsAddingCompleted; } }
 		public bool IsUiThread { get { return Thread.CurrentThread == thread; } }
-		public Thread Thread { get { return thread; } }
 
 		// Raised on the UI thread after each work item.
 		public event Action WorkItemCompleted;
-		// An exception a work item let through (written to stderr when nobody listens).
-		public event Action<Exception> UnhandledException;
 
 		void Run()
 		{
@@ -197,9 +162,7 @@ namespace Xamarin.Forms.Platform
 
 		void Report(Exception e)
 		{
-			var h = UnhandledException;
-			if (h != null) h(e);
-			else System.Console.Error.WriteLine("Unhandled exception on the UI thread: " + e);
+			System.Console.Error.WriteLine("Unhandled exception on the UI thread: " + e);
 		}
 
 		public override void Post(SendOrPostCallback d, object state)
@@ -224,24 +187,6 @@ namespace Xamarin.Forms.Platform
 		public override SynchronizationContext CreateCopy() { return this; }
 
 		public void Invoke(Action action) { Send(_ => action(), null); }
-
-		public T Invoke<T>(Func<T> func)
-		{
-			T result = default(T);
-			Send(_ => result = func(), null);
-			return result;
-		}
-
-		public Task InvokeAsync(Func<Task> func)
-		{
-			var tcs = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
-			Post(async _ =>
-			{
-				try { await func(); tcs.TrySetResult(true); }
-				catch (Exception e) { tcs.TrySetException(e); }
-			}, null);
-			return tcs.Task;
-		}
 
 		// The queue is empty and nothing runs.
 		public bool IsIdle { get { return queue.Count == 0 && Volatile.Read(ref busy) == 0; } }

@@ -17,8 +17,6 @@ namespace Xamarin.Forms
 		internal bool HasNameScope { get { return nameScope != null; } }
 
 		public string StyleId { get; set; }
-		public string ClassId { get; set; }
-		public string AutomationId { get; set; }
 
 		public Element Parent
 		{
@@ -26,15 +24,11 @@ namespace Xamarin.Forms
 			set
 			{
 				if (parent == value) return;
-				OnPropertyChanging("Parent");
 				parent = value;
 				if (value != null) SetInheritedBindingContext(this, value.BindingContext);
-				OnParentSet();
 				OnPropertyChanged("Parent");
 			}
 		}
-
-		protected virtual void OnParentSet() { }
 
 		// The logical children the console renderer walks (and BindingContext flows to).
 		internal virtual IEnumerable<Element> LogicalChildrenInternal { get { return new Element[0]; } }

@@ -23,10 +23,8 @@ namespace Xamarin.Forms
 	{
 		public static readonly BindableProperty PaddingProperty = BindableProperty.Create("Padding", typeof(Thickness), typeof(Layout), new Thickness(0),
 			propertyChanged: (b, o, n) => ((Layout)b).Relayout());
-		public static readonly BindableProperty IsClippedToBoundsProperty = BindableProperty.Create("IsClippedToBounds", typeof(bool), typeof(Layout), false);
 
 		public Thickness Padding { get { return (Thickness)GetValue(PaddingProperty); } set { SetValue(PaddingProperty, value); } }
-		public bool IsClippedToBounds { get { return (bool)GetValue(IsClippedToBoundsProperty); } set { SetValue(IsClippedToBoundsProperty, value); } }
 
 		internal IEnumerable<View> ChildViews { get { return LogicalChildrenInternal.OfType<View>(); } }
 
@@ -47,8 +45,6 @@ namespace Xamarin.Forms
 		{
 			foreach (var child in ChildViews) PlaceChild(child, new Rectangle(x, y, width, height));
 		}
-
-		public static void LayoutChildIntoBoundingRegion(VisualElement child, Rectangle region) { PlaceChild(child, region); }
 	}
 
 	[ContentProperty("Children")]
@@ -69,16 +65,12 @@ namespace Xamarin.Forms
 		internal override IEnumerable<Element> LogicalChildrenInternal { get { return Content == null ? new Element[0] : new Element[] { Content }; } }
 	}
 
-	public enum ScrollOrientation { Vertical, Horizontal, Both }
-
 	[ContentProperty("Content")]
 	public class ScrollView : Layout
 	{
 		public static readonly BindableProperty ContentProperty = BindableProperty.Create("Content", typeof(View), typeof(ScrollView), null,
 			propertyChanged: (b, o, n) => { ((Element)b).Adopt((Element)o, (Element)n); ((Layout)b).Relayout(); });
-		public static readonly BindableProperty OrientationProperty = BindableProperty.Create("Orientation", typeof(ScrollOrientation), typeof(ScrollView), ScrollOrientation.Vertical);
 		public View Content { get { return (View)GetValue(ContentProperty); } set { SetValue(ContentProperty, value); } }
-		public ScrollOrientation Orientation { get { return (ScrollOrientation)GetValue(OrientationProperty); } set { SetValue(OrientationProperty, value); } }
 		internal override IEnumerable<Element> LogicalChildrenInternal { get { return Content == null ? new Element[0] : new Element[] { Content }; } }
 	}
 
@@ -142,9 +134,7 @@ namespace Xamarin.Forms
 	{
 		readonly Func<RelativeLayout, double> measure;
 		Constraint(Func<RelativeLayout, double> measure) { this.measure = measure; }
-		public static Constraint Constant(double size) { return new Constraint(p => size); }
 		public static Constraint RelativeToParent(Func<RelativeLayout, double> measure) { return new Constraint(measure); }
-		public static Constraint RelativeToView(View view, Func<RelativeLayout, View, double> measure) { return new Constraint(p => measure(p, view)); }
 		internal double Compute(RelativeLayout parent) { return measure(parent); }
 	}
 
@@ -152,7 +142,6 @@ namespace Xamarin.Forms
 	{
 		public ConstraintExpression() { Factor = 1.0; }
 		public double Constant { get; set; }
-		public string ElementName { get; set; }
 		public double Factor { get; set; }
 		public string Property { get; set; }
 		public ConstraintType Type { get; set; }
@@ -161,25 +150,13 @@ namespace Xamarin.Forms
 		{
 			double factor = Factor, constant = Constant;
 			string property = Property;
-			switch (Type)
-			{
-				case ConstraintType.Constant: return Constraint.Constant(constant);
-				case ConstraintType.RelativeToParent: return Constraint.RelativeToParent(p => Measure(p, property) * factor + constant);
-				default:
-					string name = ElementName;
-					return Constraint.RelativeToParent(p =>
-					{
-						var v = name == null ? null : p.FindByName<View>(name);
-						return v == null ? constant : Measure(v, property) * factor + constant;
-					});
-			}
+			return Constraint.RelativeToParent(p => Measure(p, property) * factor + constant);
 		}
 
 		static double Measure(VisualElement e, string property)
 		{
 			switch (property)
 			{
-				case "X": return e.X;
 				case "Y": return e.Y;
 				case "Width": return e.Width;
 				case "Height": return e.Height;
@@ -252,9 +229,7 @@ namespace Xamarin.Forms
 		public static int GetColumn(BindableObject b) { return (int)b.GetValue(ColumnProperty); }
 		public static void SetColumn(BindableObject b, int value) { b.SetValue(ColumnProperty, value); }
 		public static int GetRowSpan(BindableObject b) { return (int)b.GetValue(RowSpanProperty); }
-		public static void SetRowSpan(BindableObject b, int value) { b.SetValue(RowSpanProperty, value); }
 		public static int GetColumnSpan(BindableObject b) { return (int)b.GetValue(ColumnSpanProperty); }
-		public static void SetColumnSpan(BindableObject b, int value) { b.SetValue(ColumnSpanProperty, value); }
 
 		// Absolute lengths are kept; star and auto share the rest by weight.
 		static double[] Sizes(IList<GridLength> lengths, double total, double spacing)

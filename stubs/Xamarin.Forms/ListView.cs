@@ -25,12 +25,7 @@ namespace Xamarin.Forms
 
 	public abstract class Cell : Element
 	{
-		public static readonly BindableProperty IsEnabledProperty = BindableProperty.Create("IsEnabled", typeof(bool), typeof(Cell), true);
 		public double Height { get; set; } = -1;
-		public bool IsEnabled { get { return (bool)GetValue(IsEnabledProperty); } set { SetValue(IsEnabledProperty, value); } }
-		public event EventHandler Tapped;
-		protected virtual void OnTapped() { var h = Tapped; if (h != null) h(this, EventArgs.Empty); }
-		internal void SendTapped() { OnTapped(); }
 	}
 
 	[ContentProperty("View")]
@@ -43,7 +38,6 @@ namespace Xamarin.Forms
 			set
 			{
 				if (view == value) return;
-				OnPropertyChanging("View");
 				var old = view;
 				view = value;
 				Adopt(old, value);
@@ -55,15 +49,8 @@ namespace Xamarin.Forms
 
 	public class ItemTappedEventArgs : EventArgs
 	{
-		public ItemTappedEventArgs(object group, object item) { Group = group; Item = item; }
-		public object Group { get; private set; }
+		public ItemTappedEventArgs(object item) { Item = item; }
 		public object Item { get; private set; }
-	}
-
-	public class SelectedItemChangedEventArgs : EventArgs
-	{
-		public SelectedItemChangedEventArgs(object selectedItem) { SelectedItem = selectedItem; }
-		public object SelectedItem { get; private set; }
 	}
 
 	public class ListView : View
@@ -72,15 +59,11 @@ namespace Xamarin.Forms
 			propertyChanged: (b, o, n) => ((ListView)b).OnItemsSourceChanged((IEnumerable)o, (IEnumerable)n));
 		public static readonly BindableProperty ItemTemplateProperty = BindableProperty.Create("ItemTemplate", typeof(DataTemplate), typeof(ListView), null,
 			propertyChanged: (b, o, n) => ((ListView)b).Rebuild());
-		public static readonly BindableProperty SelectedItemProperty = BindableProperty.Create("SelectedItem", typeof(object), typeof(ListView), null, BindingMode.OneWayToSource,
-			propertyChanged: (b, o, n) => { var l = (ListView)b; var h = l.ItemSelected; if (h != null) h(l, new SelectedItemChangedEventArgs(n)); });
+		public static readonly BindableProperty SelectedItemProperty = BindableProperty.Create("SelectedItem", typeof(object), typeof(ListView), null, BindingMode.OneWayToSource);
 		public static readonly BindableProperty HasUnevenRowsProperty = BindableProperty.Create("HasUnevenRows", typeof(bool), typeof(ListView), false);
-		public static readonly BindableProperty RowHeightProperty = BindableProperty.Create("RowHeight", typeof(int), typeof(ListView), -1);
 		public static readonly BindableProperty IsPullToRefreshEnabledProperty = BindableProperty.Create("IsPullToRefreshEnabled", typeof(bool), typeof(ListView), false);
 		public static readonly BindableProperty IsRefreshingProperty = BindableProperty.Create("IsRefreshing", typeof(bool), typeof(ListView), false, BindingMode.TwoWay);
 		public static readonly BindableProperty RefreshCommandProperty = BindableProperty.Create("RefreshCommand", typeof(ICommand), typeof(ListView), null);
-		public static readonly BindableProperty SeparatorVisibilityProperty = BindableProperty.Create("SeparatorVisibility", typeof(SeparatorVisibility), typeof(ListView), SeparatorVisibility.Default);
-		public static readonly BindableProperty SeparatorColorProperty = BindableProperty.Create("SeparatorColor", typeof(Color), typeof(ListView), Color.Default);
 
 		readonly List<Cell> cells = new List<Cell>();
 
@@ -92,16 +75,11 @@ namespace Xamarin.Forms
 		public DataTemplate ItemTemplate { get { return (DataTemplate)GetValue(ItemTemplateProperty); } set { SetValue(ItemTemplateProperty, value); } }
 		public object SelectedItem { get { return GetValue(SelectedItemProperty); } set { SetValue(SelectedItemProperty, value); } }
 		public bool HasUnevenRows { get { return (bool)GetValue(HasUnevenRowsProperty); } set { SetValue(HasUnevenRowsProperty, value); } }
-		public int RowHeight { get { return (int)GetValue(RowHeightProperty); } set { SetValue(RowHeightProperty, value); } }
 		public bool IsPullToRefreshEnabled { get { return (bool)GetValue(IsPullToRefreshEnabledProperty); } set { SetValue(IsPullToRefreshEnabledProperty, value); } }
 		public bool IsRefreshing { get { return (bool)GetValue(IsRefreshingProperty); } set { SetValue(IsRefreshingProperty, value); } }
 		public ICommand RefreshCommand { get { return (ICommand)GetValue(RefreshCommandProperty); } set { SetValue(RefreshCommandProperty, value); } }
-		public SeparatorVisibility SeparatorVisibility { get { return (SeparatorVisibility)GetValue(SeparatorVisibilityProperty); } set { SetValue(SeparatorVisibilityProperty, value); } }
-		public Color SeparatorColor { get { return (Color)GetValue(SeparatorColorProperty); } set { SetValue(SeparatorColorProperty, value); } }
 
 		public event EventHandler<ItemTappedEventArgs> ItemTapped;
-		public event EventHandler<SelectedItemChangedEventArgs> ItemSelected;
-		public event EventHandler Refreshing;
 
 		// The cells made for the current items, in order (the console renderer shows them).
 		internal IReadOnlyList<Cell> Cells { get { return cells.ToList(); } }
@@ -116,21 +94,8 @@ namespace Xamarin.Forms
 		public void NotifyItemTapped(object item)
 		{
 			SelectedItem = item;
-			var h = ItemTapped; if (h != null) h(this, new ItemTappedEventArgs(null, item));
+			var h = ItemTapped; if (h != null) h(this, new ItemTappedEventArgs(item));
 		}
-
-		// Pull to refresh: raises Refreshing and runs RefreshCommand.
-		public void SendRefreshing()
-		{
-			if (!IsPullToRefreshEnabled) return;
-			IsRefreshing = true;
-			var h = Refreshing; if (h != null) h(this, EventArgs.Empty);
-			var c = RefreshCommand;
-			if (c != null && c.CanExecute(null)) c.Execute(null);
-		}
-
-		public void BeginRefresh() { IsRefreshing = true; }
-		public void EndRefresh() { IsRefreshing = false; }
 
 		void OnItemsSourceChanged(IEnumerable oldSource, IEnumerable newSource)
 		{

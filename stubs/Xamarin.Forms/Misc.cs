@@ -8,23 +8,18 @@ namespace Xamarin.Forms
 	public class Command : ICommand
 	{
 		readonly Action<object> execute;
-		readonly Func<object, bool> canExecute;
 
 		public Command(Action<object> execute) { if (execute == null) throw new ArgumentNullException("execute"); this.execute = execute; }
 		public Command(Action execute) : this(o => execute()) { if (execute == null) throw new ArgumentNullException("execute"); }
-		public Command(Action<object> execute, Func<object, bool> canExecute) : this(execute) { this.canExecute = canExecute; }
-		public Command(Action execute, Func<bool> canExecute) : this(o => execute(), o => canExecute()) { }
 
 		public event EventHandler CanExecuteChanged;
-		public bool CanExecute(object parameter) { return canExecute == null || canExecute(parameter); }
+		public bool CanExecute(object parameter) { return true; }
 		public void Execute(object parameter) { execute(parameter); }
-		public void ChangeCanExecute() { var h = CanExecuteChanged; if (h != null) h(this, EventArgs.Empty); }
 	}
 
 	public sealed class Command<T> : Command
 	{
 		public Command(Action<T> execute) : base(o => execute((T)o)) { }
-		public Command(Action<T> execute, Func<T, bool> canExecute) : base(o => execute((T)o), o => canExecute((T)o)) { }
 	}
 
 	public interface IGestureRecognizer { }
@@ -33,19 +28,15 @@ namespace Xamarin.Forms
 
 	public class TappedEventArgs : EventArgs
 	{
-		public TappedEventArgs(object parameter) { Parameter = parameter; }
-		public object Parameter { get; private set; }
 	}
 
 	public sealed class TapGestureRecognizer : GestureRecognizer
 	{
 		public static readonly BindableProperty CommandProperty = BindableProperty.Create("Command", typeof(ICommand), typeof(TapGestureRecognizer), null);
 		public static readonly BindableProperty CommandParameterProperty = BindableProperty.Create("CommandParameter", typeof(object), typeof(TapGestureRecognizer), null);
-		public static readonly BindableProperty NumberOfTapsRequiredProperty = BindableProperty.Create("NumberOfTapsRequired", typeof(int), typeof(TapGestureRecognizer), 1);
 
 		public ICommand Command { get { return (ICommand)GetValue(CommandProperty); } set { SetValue(CommandProperty, value); } }
 		public object CommandParameter { get { return GetValue(CommandParameterProperty); } set { SetValue(CommandParameterProperty, value); } }
-		public int NumberOfTapsRequired { get { return (int)GetValue(NumberOfTapsRequiredProperty); } set { SetValue(NumberOfTapsRequiredProperty, value); } }
 
 		public event EventHandler Tapped;
 
@@ -54,14 +45,12 @@ namespace Xamarin.Forms
 		{
 			var c = Command;
 			if (c != null && c.CanExecute(CommandParameter)) c.Execute(CommandParameter);
-			var h = Tapped; if (h != null) h(sender, new TappedEventArgs(CommandParameter));
+			var h = Tapped; if (h != null) h(sender, new TappedEventArgs());
 		}
 	}
 
 	public interface IAnimatable
 	{
-		void BatchBegin();
-		void BatchCommit();
 	}
 
 	public static class AnimationExtensions
@@ -76,20 +65,15 @@ namespace Xamarin.Forms
 		static Task<bool> Done() { return Task.FromResult(false); }
 		public static Task<bool> TranslateTo(this VisualElement view, double x, double y, uint length = 250, Easing easing = null) { view.TranslationX = x; view.TranslationY = y; return Done(); }
 		public static Task<bool> FadeTo(this VisualElement view, double opacity, uint length = 250, Easing easing = null) { view.Opacity = opacity; return Done(); }
-		public static Task<bool> ScaleTo(this VisualElement view, double scale, uint length = 250, Easing easing = null) { view.Scale = scale; return Done(); }
-		public static Task<bool> RotateTo(this VisualElement view, double rotation, uint length = 250, Easing easing = null) { view.Rotation = rotation; return Done(); }
-		public static Task<bool> LayoutTo(this VisualElement view, Rectangle bounds, uint length = 250, Easing easing = null) { view.Layout(bounds); return Done(); }
-		public static void CancelAnimations(VisualElement view) { }
 	}
 
 	public class Effect
 	{
 		internal Effect() { }
-		public string ResolveId { get; internal set; }
 	}
 
 	public class RoutingEffect : Effect
 	{
-		protected RoutingEffect(string effectId) { ResolveId = effectId; }
+		protected RoutingEffect(string effectId) { }
 	}
 }

@@ -9,18 +9,12 @@ namespace Xamarin.Forms
 	{
 		IReadOnlyList<Page> NavigationStack { get; }
 		IReadOnlyList<Page> ModalStack { get; }
-		void InsertPageBefore(Page page, Page before);
 		Task<Page> PopAsync();
-		Task<Page> PopAsync(bool animated);
 		Task<Page> PopModalAsync();
 		Task<Page> PopModalAsync(bool animated);
 		Task PopToRootAsync();
-		Task PopToRootAsync(bool animated);
-		Task PushAsync(Page page);
-		Task PushAsync(Page page, bool animated);
 		Task PushModalAsync(Page page);
 		Task PushModalAsync(Page page, bool animated);
-		void RemovePage(Page page);
 	}
 
 	internal sealed class NavigationProxy : INavigation
@@ -60,14 +54,8 @@ namespace Xamarin.Forms
 
 		public IReadOnlyList<Page> NavigationStack { get { var n = Host; return n == null ? new Page[0] : n.Stack; } }
 		public IReadOnlyList<Page> ModalStack { get { return Application.Current == null ? new Page[0] : Application.Current.ModalStack; } }
-		public void InsertPageBefore(Page page, Page before) { RequireHost().InsertPageBefore(page, before); }
-		public void RemovePage(Page page) { RequireHost().RemovePage(page); }
 		public Task<Page> PopAsync() { return RequireHost().PopAsync(true); }
-		public Task<Page> PopAsync(bool animated) { return RequireHost().PopAsync(animated); }
 		public Task PopToRootAsync() { return RequireHost().PopToRootAsync(true); }
-		public Task PopToRootAsync(bool animated) { return RequireHost().PopToRootAsync(animated); }
-		public Task PushAsync(Page page) { return RequireHost().PushAsync(page, true); }
-		public Task PushAsync(Page page, bool animated) { return RequireHost().PushAsync(page, animated); }
 		public Task<Page> PopModalAsync() { return PopModalAsync(true); }
 		public Task<Page> PopModalAsync(bool animated) { return Task.FromResult(App.PopModal()); }
 		public Task PushModalAsync(Page page) { return PushModalAsync(page, true); }

@@ -10,11 +10,10 @@ namespace Xamarin.Forms
 	public sealed class AlertRequest
 	{
 		readonly TaskCompletionSource<bool> done = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
-		internal AlertRequest(Page page, string title, string message, string accept, string cancel)
+		internal AlertRequest(string title, string message, string accept, string cancel)
 		{
-			Page = page; Title = title; Message = message; Accept = accept; Cancel = cancel;
+			Title = title; Message = message; Accept = accept; Cancel = cancel;
 		}
-		public Page Page { get; private set; }
 		public string Title { get; private set; }
 		public string Message { get; private set; }
 		public string Accept { get; private set; }   // null when the alert has only the cancel button
@@ -33,8 +32,6 @@ namespace Xamarin.Forms
 		public static readonly BindableProperty TitleProperty = BindableProperty.Create("Title", typeof(string), typeof(Page), null);
 		public static readonly BindableProperty BackgroundImageProperty = BindableProperty.Create("BackgroundImage", typeof(string), typeof(Page), null);
 		public static readonly BindableProperty PaddingProperty = BindableProperty.Create("Padding", typeof(Thickness), typeof(Page), new Thickness(0));
-		public static readonly BindableProperty IsBusyProperty = BindableProperty.Create("IsBusy", typeof(bool), typeof(Page), false);
-		public static readonly BindableProperty IconProperty = BindableProperty.Create("Icon", typeof(FileImageSource), typeof(Page), null);
 
 		internal static readonly List<AlertRequest> alerts = new List<AlertRequest>();
 		bool hasAppeared;
@@ -44,8 +41,6 @@ namespace Xamarin.Forms
 		public string Title { get { return (string)GetValue(TitleProperty); } set { SetValue(TitleProperty, value); } }
 		public string BackgroundImage { get { return (string)GetValue(BackgroundImageProperty); } set { SetValue(BackgroundImageProperty, value); } }
 		public Thickness Padding { get { return (Thickness)GetValue(PaddingProperty); } set { SetValue(PaddingProperty, value); } }
-		public bool IsBusy { get { return (bool)GetValue(IsBusyProperty); } set { SetValue(IsBusyProperty, value); } }
-		public FileImageSource Icon { get { return (FileImageSource)GetValue(IconProperty); } set { SetValue(IconProperty, value); } }
 		public INavigation Navigation { get; private set; }
 
 		// The alerts waiting for an answer, oldest first.
@@ -59,26 +54,21 @@ namespace Xamarin.Forms
 
 		public Task<bool> DisplayAlert(string title, string message, string accept, string cancel)
 		{
-			var r = new AlertRequest(this, title, message, accept, cancel);
+			var r = new AlertRequest(title, message, accept, cancel);
 			lock (alerts) alerts.Add(r);
 			return r.Task;
 		}
 
-		public event EventHandler Appearing;
-		public event EventHandler Disappearing;
 		public bool HasAppeared { get { return hasAppeared; } }
 
 		protected virtual void OnAppearing() { }
 		protected virtual void OnDisappearing() { }
-		protected virtual bool OnBackButtonPressed() { return false; }
-		public bool SendBackButtonPressed() { return OnBackButtonPressed(); }
 
 		public void SendAppearing()
 		{
 			if (hasAppeared) return;
 			hasAppeared = true;
 			OnAppearing();
-			var h = Appearing; if (h != null) h(this, EventArgs.Empty);
 			var nav = this as NavigationPage;
 			if (nav != null && nav.CurrentPage != null) nav.CurrentPage.SendAppearing();
 		}
@@ -90,7 +80,6 @@ namespace Xamarin.Forms
 			if (nav != null && nav.CurrentPage != null) nav.CurrentPage.SendDisappearing();
 			hasAppeared = false;
 			OnDisappearing();
-			var h = Disappearing; if (h != null) h(this, EventArgs.Empty);
 		}
 
 		protected override void OnSizeAllocated(double width, double height)
@@ -127,28 +116,17 @@ namespace Xamarin.Forms
 	public class NavigationPage : Page
 	{
 		public static readonly BindableProperty HasNavigationBarProperty = BindableProperty.CreateAttached("HasNavigationBar", typeof(bool), typeof(NavigationPage), true);
-		public static readonly BindableProperty HasBackButtonProperty = BindableProperty.CreateAttached("HasBackButton", typeof(bool), typeof(NavigationPage), true);
-		public static readonly BindableProperty BackButtonTitleProperty = BindableProperty.CreateAttached("BackButtonTitle", typeof(string), typeof(NavigationPage), null);
 		public static readonly BindableProperty BarTextColorProperty = BindableProperty.Create("BarTextColor", typeof(Color), typeof(NavigationPage), Color.Default);
-		public static readonly BindableProperty BarBackgroundColorProperty = BindableProperty.Create("BarBackgroundColor", typeof(Color), typeof(NavigationPage), Color.Default);
 
 		readonly List<Page> stack = new List<Page>();
 
-		public NavigationPage() { }
 		public NavigationPage(Page root) { Push(root); }
 
-		public static bool GetHasNavigationBar(BindableObject page) { return (bool)page.GetValue(HasNavigationBarProperty); }
 		public static void SetHasNavigationBar(BindableObject page, bool value) { page.SetValue(HasNavigationBarProperty, value); }
-		public static bool GetHasBackButton(BindableObject page) { return (bool)page.GetValue(HasBackButtonProperty); }
-		public static void SetHasBackButton(BindableObject page, bool value) { page.SetValue(HasBackButtonProperty, value); }
-		public static string GetBackButtonTitle(BindableObject page) { return (string)page.GetValue(BackButtonTitleProperty); }
-		public static void SetBackButtonTitle(BindableObject page, string value) { page.SetValue(BackButtonTitleProperty, value); }
 
 		public Color BarTextColor { get { return (Color)GetValue(BarTextColorProperty); } set { SetValue(BarTextColorProperty, value); } }
-		public Color BarBackgroundColor { get { return (Color)GetValue(BarBackgroundColorProperty); } set { SetValue(BarBackgroundColorProperty, value); } }
 
 		public Page CurrentPage { get { return stack.Count == 0 ? null : stack[stack.Count - 1]; } }
-		public Page RootPage { get { return stack.Count == 0 ? null : stack[0]; } }
 		internal IReadOnlyList<Page> Stack { get { return stack.ToList(); } }
 		internal override IEnumerable<Element> LogicalChildrenInternal { get { return CurrentPage == null ? new Element[0] : new Element[] { CurrentPage }; } }
 
@@ -159,7 +137,6 @@ namespace Xamarin.Forms
 
 		public event EventHandler<NavigationEventArgs> Pushed;
 		public event EventHandler<NavigationEventArgs> Popped;
-		public event EventHandler<NavigationEventArgs> PoppedToRoot;
 
 		void Push(Page page)
 		{
@@ -178,8 +155,6 @@ namespace Xamarin.Forms
 			if (from != null) from.SendDisappearing();
 			if (to != null) to.SendAppearing();
 		}
-
-		public Task PushAsync(Page page) { return PushAsync(page, true); }
 
 		public Task PushAsync(Page page, bool animated)
 		{
@@ -203,8 +178,6 @@ namespace Xamarin.Forms
 			return Task.FromResult(page);
 		}
 
-		public Task PopToRootAsync() { return PopToRootAsync(true); }
-
 		public Task PopToRootAsync(bool animated)
 		{
 			if (stack.Count <= 1) return Task.FromResult(true);
@@ -213,22 +186,7 @@ namespace Xamarin.Forms
 			stack.RemoveRange(1, stack.Count - 1);
 			Switch(top, CurrentPage);
 			foreach (var p in removed) p.Parent = null;
-			var h = PoppedToRoot; if (h != null) h(this, new NavigationEventArgs(RootPage));
 			return Task.FromResult(true);
-		}
-
-		internal void InsertPageBefore(Page page, Page before)
-		{
-			int i = stack.IndexOf(before);
-			if (i < 0) throw new ArgumentException("before must be in the navigation stack");
-			stack.Insert(i, page);
-			page.Parent = this;
-		}
-
-		internal void RemovePage(Page page)
-		{
-			if (page == CurrentPage) { PopAsync(); return; }
-			if (stack.Remove(page)) page.Parent = null;
 		}
 	}
 }

@@ -18,30 +18,20 @@ namespace Xamarin.Forms
 		public Style() { }
 		public Style(Type targetType) { TargetType = targetType; }
 		public Type TargetType { get; set; }
-		public Style BasedOn { get; set; }
-		public bool ApplyToDerivedTypes { get; set; }
-		public string BaseResourceKey { get; set; }
 		public IList<Setter> Setters { get { return setters; } }
-
-		// BasedOn setters first, so the style's own setters win.
-		IEnumerable<Setter> AllSetters()
-		{
-			if (BasedOn != null && BasedOn != this) foreach (var s in BasedOn.AllSetters()) yield return s;
-			foreach (var s in setters) yield return s;
-		}
 
 		// Takes away what the old style set, then applies the new one (local values win over both).
 		internal static void Switch(BindableObject target, Style oldStyle, Style newStyle)
 		{
 			if (oldStyle != null)
-				foreach (var s in oldStyle.AllSetters())
+				foreach (var s in oldStyle.setters)
 				{
 					if (s.Property == null) continue;
 					var slot = target.GetSlot(s.Property, false);
 					if (slot != null && slot.IsSet && slot.FromStyle) target.ClearValue(s.Property);
 				}
 			if (newStyle != null)
-				foreach (var s in newStyle.AllSetters())
+				foreach (var s in newStyle.setters)
 					if (s.Property != null) target.SetValueFromStyle(s.Property, s.Value);
 		}
 	}

@@ -11,7 +11,6 @@ namespace Xamarin.Forms
 	{
 		public static readonly BindableProperty IsVisibleProperty = BindableProperty.Create("IsVisible", typeof(bool), typeof(VisualElement), true);
 		public static readonly BindableProperty IsEnabledProperty = BindableProperty.Create("IsEnabled", typeof(bool), typeof(VisualElement), true);
-		public static readonly BindableProperty InputTransparentProperty = BindableProperty.Create("InputTransparent", typeof(bool), typeof(VisualElement), false);
 		public static readonly BindableProperty WidthRequestProperty = BindableProperty.Create("WidthRequest", typeof(double), typeof(VisualElement), -1.0);
 		public static readonly BindableProperty HeightRequestProperty = BindableProperty.Create("HeightRequest", typeof(double), typeof(VisualElement), -1.0);
 		public static readonly BindableProperty MinimumWidthRequestProperty = BindableProperty.Create("MinimumWidthRequest", typeof(double), typeof(VisualElement), -1.0);
@@ -19,7 +18,6 @@ namespace Xamarin.Forms
 		public static readonly BindableProperty TranslationXProperty = BindableProperty.Create("TranslationX", typeof(double), typeof(VisualElement), 0.0);
 		public static readonly BindableProperty TranslationYProperty = BindableProperty.Create("TranslationY", typeof(double), typeof(VisualElement), 0.0);
 		public static readonly BindableProperty RotationProperty = BindableProperty.Create("Rotation", typeof(double), typeof(VisualElement), 0.0);
-		public static readonly BindableProperty ScaleProperty = BindableProperty.Create("Scale", typeof(double), typeof(VisualElement), 1.0);
 		public static readonly BindableProperty OpacityProperty = BindableProperty.Create("Opacity", typeof(double), typeof(VisualElement), 1.0);
 		public static readonly BindableProperty BackgroundColorProperty = BindableProperty.Create("BackgroundColor", typeof(Color), typeof(VisualElement), Color.Default);
 		public static readonly BindableProperty StyleProperty = BindableProperty.Create("Style", typeof(Style), typeof(VisualElement), null,
@@ -30,7 +28,6 @@ namespace Xamarin.Forms
 
 		public bool IsVisible { get { return (bool)GetValue(IsVisibleProperty); } set { SetValue(IsVisibleProperty, value); } }
 		public bool IsEnabled { get { return (bool)GetValue(IsEnabledProperty); } set { SetValue(IsEnabledProperty, value); } }
-		public bool InputTransparent { get { return (bool)GetValue(InputTransparentProperty); } set { SetValue(InputTransparentProperty, value); } }
 		public double WidthRequest { get { return (double)GetValue(WidthRequestProperty); } set { SetValue(WidthRequestProperty, value); } }
 		public double HeightRequest { get { return (double)GetValue(HeightRequestProperty); } set { SetValue(HeightRequestProperty, value); } }
 		public double MinimumWidthRequest { get { return (double)GetValue(MinimumWidthRequestProperty); } set { SetValue(MinimumWidthRequestProperty, value); } }
@@ -38,7 +35,6 @@ namespace Xamarin.Forms
 		public double TranslationX { get { return (double)GetValue(TranslationXProperty); } set { SetValue(TranslationXProperty, value); } }
 		public double TranslationY { get { return (double)GetValue(TranslationYProperty); } set { SetValue(TranslationYProperty, value); } }
 		public double Rotation { get { return (double)GetValue(RotationProperty); } set { SetValue(RotationProperty, value); } }
-		public double Scale { get { return (double)GetValue(ScaleProperty); } set { SetValue(ScaleProperty, value); } }
 		public double Opacity { get { return (double)GetValue(OpacityProperty); } set { SetValue(OpacityProperty, value); } }
 		public Color BackgroundColor { get { return (Color)GetValue(BackgroundColorProperty); } set { SetValue(BackgroundColorProperty, value); } }
 		public Style Style { get { return (Style)GetValue(StyleProperty); } set { SetValue(StyleProperty, value); } }
@@ -49,15 +45,12 @@ namespace Xamarin.Forms
 			set { resources = value; }
 		}
 
-		public double X { get { return bounds.X; } }
 		public double Y { get { return bounds.Y; } }
 		public double Width { get { return bounds.Width; } }
 		public double Height { get { return bounds.Height; } }
 		public Rectangle Bounds { get { return bounds; } }
 
 		public bool IsFocused { get; private set; }
-		public event EventHandler<FocusEventArgs> Focused;
-		public event EventHandler<FocusEventArgs> Unfocused;
 		public event EventHandler SizeChanged;
 
 		public bool Focus()
@@ -65,7 +58,6 @@ namespace Xamarin.Forms
 			if (IsFocused) return true;
 			IsFocused = true;
 			OnPropertyChanged("IsFocused");
-			var h = Focused; if (h != null) h(this, new FocusEventArgs(this, true));
 			return true;
 		}
 
@@ -74,7 +66,6 @@ namespace Xamarin.Forms
 			if (!IsFocused) return;
 			IsFocused = false;
 			OnPropertyChanged("IsFocused");
-			var h = Unfocused; if (h != null) h(this, new FocusEventArgs(this, false));
 		}
 
 		public void Layout(Rectangle bounds)
@@ -91,8 +82,6 @@ namespace Xamarin.Forms
 		}
 
 		public void ForceLayout() { SizeAllocated(Width, Height); }
-		public void BatchBegin() { }
-		public void BatchCommit() { }
 
 		void SizeAllocated(double width, double height)
 		{
@@ -125,13 +114,6 @@ namespace Xamarin.Forms
 		{
 			return a == LayoutAlignment.Center ? free / 2 : a == LayoutAlignment.End ? free : 0;
 		}
-	}
-
-	public class FocusEventArgs : EventArgs
-	{
-		public FocusEventArgs(VisualElement visualElement, bool isFocused) { VisualElement = visualElement; IsFocused = isFocused; }
-		public bool IsFocused { get; private set; }
-		public VisualElement VisualElement { get; private set; }
 	}
 
 	public class View : VisualElement
@@ -173,7 +155,6 @@ namespace Xamarin.Forms
 		public static readonly BindableProperty TextProperty = BindableProperty.Create("Text", typeof(string), typeof(Label), null);
 		public static readonly BindableProperty FontSizeProperty = BindableProperty.Create("FontSize", typeof(double), typeof(Label), 14.0);
 		public static readonly BindableProperty FontAttributesProperty = BindableProperty.Create("FontAttributes", typeof(FontAttributes), typeof(Label), FontAttributes.None);
-		public static readonly BindableProperty FontFamilyProperty = BindableProperty.Create("FontFamily", typeof(string), typeof(Label), null);
 		public static readonly BindableProperty TextColorProperty = BindableProperty.Create("TextColor", typeof(Color), typeof(Label), Color.Default);
 		public static readonly BindableProperty LineBreakModeProperty = BindableProperty.Create("LineBreakMode", typeof(LineBreakMode), typeof(Label), LineBreakMode.WordWrap);
 		public static readonly BindableProperty HorizontalTextAlignmentProperty = BindableProperty.Create("HorizontalTextAlignment", typeof(TextAlignment), typeof(Label), TextAlignment.Start);
@@ -182,7 +163,6 @@ namespace Xamarin.Forms
 		public string Text { get { return (string)GetValue(TextProperty); } set { SetValue(TextProperty, value); } }
 		public double FontSize { get { return (double)GetValue(FontSizeProperty); } set { SetValue(FontSizeProperty, value); } }
 		public FontAttributes FontAttributes { get { return (FontAttributes)GetValue(FontAttributesProperty); } set { SetValue(FontAttributesProperty, value); } }
-		public string FontFamily { get { return (string)GetValue(FontFamilyProperty); } set { SetValue(FontFamilyProperty, value); } }
 		public Color TextColor { get { return (Color)GetValue(TextColorProperty); } set { SetValue(TextColorProperty, value); } }
 		public LineBreakMode LineBreakMode { get { return (LineBreakMode)GetValue(LineBreakModeProperty); } set { SetValue(LineBreakModeProperty, value); } }
 		public TextAlignment HorizontalTextAlignment { get { return (TextAlignment)GetValue(HorizontalTextAlignmentProperty); } set { SetValue(HorizontalTextAlignmentProperty, value); } }
@@ -191,73 +171,49 @@ namespace Xamarin.Forms
 
 	public class TextChangedEventArgs : EventArgs
 	{
-		public TextChangedEventArgs(string oldTextValue, string newTextValue) { OldTextValue = oldTextValue; NewTextValue = newTextValue; }
-		public string OldTextValue { get; private set; }
-		public string NewTextValue { get; private set; }
 	}
 
 	public class Entry : View
 	{
 		public static readonly BindableProperty TextProperty = BindableProperty.Create("Text", typeof(string), typeof(Entry), null, BindingMode.TwoWay,
-			propertyChanged: (b, o, n) => ((Entry)b).OnTextChanged((string)o, (string)n));
+			propertyChanged: (b, o, n) => ((Entry)b).OnTextChanged());
 		public static readonly BindableProperty PlaceholderProperty = BindableProperty.Create("Placeholder", typeof(string), typeof(Entry), null);
-		public static readonly BindableProperty PlaceholderColorProperty = BindableProperty.Create("PlaceholderColor", typeof(Color), typeof(Entry), Color.Default);
 		public static readonly BindableProperty IsPasswordProperty = BindableProperty.Create("IsPassword", typeof(bool), typeof(Entry), false);
 		public static readonly BindableProperty KeyboardProperty = BindableProperty.Create("Keyboard", typeof(Keyboard), typeof(Entry), Keyboard.Default);
 		public static readonly BindableProperty TextColorProperty = BindableProperty.Create("TextColor", typeof(Color), typeof(Entry), Color.Default);
 		public static readonly BindableProperty FontSizeProperty = BindableProperty.Create("FontSize", typeof(double), typeof(Entry), 14.0);
-		public static readonly BindableProperty FontAttributesProperty = BindableProperty.Create("FontAttributes", typeof(FontAttributes), typeof(Entry), FontAttributes.None);
-		public static readonly BindableProperty HorizontalTextAlignmentProperty = BindableProperty.Create("HorizontalTextAlignment", typeof(TextAlignment), typeof(Entry), TextAlignment.Start);
 
 		public string Text { get { return (string)GetValue(TextProperty); } set { SetValue(TextProperty, value); } }
 		public string Placeholder { get { return (string)GetValue(PlaceholderProperty); } set { SetValue(PlaceholderProperty, value); } }
-		public Color PlaceholderColor { get { return (Color)GetValue(PlaceholderColorProperty); } set { SetValue(PlaceholderColorProperty, value); } }
 		public bool IsPassword { get { return (bool)GetValue(IsPasswordProperty); } set { SetValue(IsPasswordProperty, value); } }
 		public Keyboard Keyboard { get { return (Keyboard)GetValue(KeyboardProperty); } set { SetValue(KeyboardProperty, value); } }
 		public Color TextColor { get { return (Color)GetValue(TextColorProperty); } set { SetValue(TextColorProperty, value); } }
 		public double FontSize { get { return (double)GetValue(FontSizeProperty); } set { SetValue(FontSizeProperty, value); } }
-		public FontAttributes FontAttributes { get { return (FontAttributes)GetValue(FontAttributesProperty); } set { SetValue(FontAttributesProperty, value); } }
-		public TextAlignment HorizontalTextAlignment { get { return (TextAlignment)GetValue(HorizontalTextAlignmentProperty); } set { SetValue(HorizontalTextAlignmentProperty, value); } }
 
 		public event EventHandler<TextChangedEventArgs> TextChanged;
-		public event EventHandler Completed;
 
-		void OnTextChanged(string oldValue, string newValue)
+		void OnTextChanged()
 		{
-			var h = TextChanged; if (h != null) h(this, new TextChangedEventArgs(oldValue, newValue));
-		}
-
-		public void SendCompleted()
-		{
-			var h = Completed; if (h != null) h(this, EventArgs.Empty);
+			var h = TextChanged; if (h != null) h(this, new TextChangedEventArgs());
 		}
 	}
 
 	public class Button : View
 	{
 		public static readonly BindableProperty TextProperty = BindableProperty.Create("Text", typeof(string), typeof(Button), null);
-		public static readonly BindableProperty TextColorProperty = BindableProperty.Create("TextColor", typeof(Color), typeof(Button), Color.Default);
-		public static readonly BindableProperty FontSizeProperty = BindableProperty.Create("FontSize", typeof(double), typeof(Button), 14.0);
-		public static readonly BindableProperty FontAttributesProperty = BindableProperty.Create("FontAttributes", typeof(FontAttributes), typeof(Button), FontAttributes.None);
 		public static readonly BindableProperty CommandProperty = BindableProperty.Create("Command", typeof(ICommand), typeof(Button), null);
 		public static readonly BindableProperty CommandParameterProperty = BindableProperty.Create("CommandParameter", typeof(object), typeof(Button), null);
 
 		public string Text { get { return (string)GetValue(TextProperty); } set { SetValue(TextProperty, value); } }
-		public Color TextColor { get { return (Color)GetValue(TextColorProperty); } set { SetValue(TextColorProperty, value); } }
-		public double FontSize { get { return (double)GetValue(FontSizeProperty); } set { SetValue(FontSizeProperty, value); } }
-		public FontAttributes FontAttributes { get { return (FontAttributes)GetValue(FontAttributesProperty); } set { SetValue(FontAttributesProperty, value); } }
 		public ICommand Command { get { return (ICommand)GetValue(CommandProperty); } set { SetValue(CommandProperty, value); } }
 		public object CommandParameter { get { return GetValue(CommandParameterProperty); } set { SetValue(CommandParameterProperty, value); } }
 
-		public event EventHandler Clicked;
-
-		// A tap on the button: runs Command and raises Clicked.
+		// A tap on the button: runs Command.
 		public void SendClicked()
 		{
 			if (!IsEnabled) return;
 			var c = Command;
 			if (c != null && c.CanExecute(CommandParameter)) c.Execute(CommandParameter);
-			var h = Clicked; if (h != null) h(this, EventArgs.Empty);
 		}
 	}
 
@@ -270,27 +226,18 @@ namespace Xamarin.Forms
 		public ImageSource Source { get { return (ImageSource)GetValue(SourceProperty); } set { SetValue(SourceProperty, value); } }
 		public Aspect Aspect { get { return (Aspect)GetValue(AspectProperty); } set { SetValue(AspectProperty, value); } }
 		public bool IsOpaque { get { return (bool)GetValue(IsOpaqueProperty); } set { SetValue(IsOpaqueProperty, value); } }
-		public bool IsLoading { get { return false; } }
 	}
 
 	public abstract class ImageSource : Element
 	{
 		public static ImageSource FromFile(string file) { return new FileImageSource { File = file }; }
 		public static ImageSource FromUri(Uri uri) { return new UriImageSource { Uri = uri }; }
-		public static implicit operator ImageSource(string source)
-		{
-			Uri uri;
-			return source != null && Uri.TryCreate(source, UriKind.Absolute, out uri) && uri.Scheme != "file" ? FromUri(uri) : FromFile(source);
-		}
-		public static implicit operator ImageSource(Uri uri) { return FromUri(uri); }
 	}
 
 	public sealed class FileImageSource : ImageSource
 	{
 		public static readonly BindableProperty FileProperty = BindableProperty.Create("File", typeof(string), typeof(FileImageSource), null);
 		public string File { get { return (string)GetValue(FileProperty); } set { SetValue(FileProperty, value); } }
-		public static implicit operator FileImageSource(string file) { return new FileImageSource { File = file }; }
-		public static implicit operator string(FileImageSource file) { return file == null ? null : file.File; }
 		public override string ToString() { return File; }
 	}
 
@@ -298,8 +245,6 @@ namespace Xamarin.Forms
 	{
 		public static readonly BindableProperty UriProperty = BindableProperty.Create("Uri", typeof(Uri), typeof(UriImageSource), null);
 		public Uri Uri { get { return (Uri)GetValue(UriProperty); } set { SetValue(UriProperty, value); } }
-		public bool CachingEnabled { get; set; }
-		public TimeSpan CacheValidity { get; set; }
 		public override string ToString() { return Uri == null ? null : Uri.ToString(); }
 	}
 
@@ -323,7 +268,6 @@ namespace Xamarin.Forms
 			coerceValue: (b, v) => { var p = (Picker)b; return Math.Max(-1, Math.Min((int)v, p.Items.Count - 1)); },
 			propertyChanged: (b, o, n) => { var h = ((Picker)b).SelectedIndexChanged; if (h != null) h(b, EventArgs.Empty); });
 		public static readonly BindableProperty TitleProperty = BindableProperty.Create("Title", typeof(string), typeof(Picker), null);
-		public static readonly BindableProperty TextColorProperty = BindableProperty.Create("TextColor", typeof(Color), typeof(Picker), Color.Default);
 
 		readonly ObservableCollection<string> items = new ObservableCollection<string>();
 
@@ -339,7 +283,6 @@ namespace Xamarin.Forms
 		public IList<string> Items { get { return items; } }
 		public int SelectedIndex { get { return (int)GetValue(SelectedIndexProperty); } set { SetValue(SelectedIndexProperty, value); } }
 		public string Title { get { return (string)GetValue(TitleProperty); } set { SetValue(TitleProperty, value); } }
-		public Color TextColor { get { return (Color)GetValue(TextColorProperty); } set { SetValue(TextColorProperty, value); } }
 		public event EventHandler SelectedIndexChanged;
 	}
 }

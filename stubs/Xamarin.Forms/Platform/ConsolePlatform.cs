@@ -353,7 +353,6 @@ namespace Xamarin.Forms.Platform
 			var cell = e as Cell;
 			if (cell != null)
 			{
-				cell.SendTapped();
 				var list = cell.Parent as ListView;
 				if (list != null) list.NotifyItemTapped(cell.BindingContext);
 				return;
