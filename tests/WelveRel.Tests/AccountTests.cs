@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Net.Http;
-using System.Text;
 using Xunit;
 
 namespace WelveRel.Tests
@@ -26,25 +24,14 @@ namespace WelveRel.Tests
 			return app;
 		}
 
-		/// <summary>The backend's HTTP API, to set up state behind the app's back.</summary>
-		static string Api(Server server, string path, string json, string token = null)
-		{
-			using (var client = new HttpClient())
-			{
-				var request = new HttpRequestMessage(HttpMethod.Post, server.Url + path) { Content = new StringContent(json, Encoding.UTF8, "application/json") };
-				if (token != null) request.Headers.Add("Authorization", "Bearer " + token);
-				return client.SendAsync(request).Result.Content.ReadAsStringAsync().Result;
-			}
-		}
-
 		static void Register(Server server, string email, string password)
 		{
-			Api(server, "api/account", "{\"FirstName\":\"Anna\",\"LastName\":\"Muster\",\"EMail\":\"" + email + "\",\"Password\":\"" + password + "\",\"Language\":\"en\"}");
+			server.Post("api/account", "{\"FirstName\":\"Anna\",\"LastName\":\"Muster\",\"EMail\":\"" + email + "\",\"Password\":\"" + password + "\",\"Language\":\"en\"}");
 		}
 
 		static string Login(Server server, string email, string password)
 		{
-			return Api(server, "api/login", "{\"EMail\":\"" + email + "\",\"Password\":\"" + password + "\"}");
+			return server.Post("api/login", "{\"EMail\":\"" + email + "\",\"Password\":\"" + password + "\"}");
 		}
 
 		[Fact]
@@ -126,8 +113,7 @@ namespace WelveRel.Tests
 				app.WaitFor("cell: EXHIBITION");
 				Assert.Contains("entry FirstNameEntry: Anna", app.Do("tap Account"));
 
-				string token = Login(server, "anna@example.org", "secret1").Split("access_token\":\"")[1].Split('"')[0];
-				Api(server, "api/account/password", "{\"OldPassword\":\"secret1\",\"NewPassword\":\"secret2\"}", token);
+				server.Post("api/account/password", "{\"OldPassword\":\"secret1\",\"NewPassword\":\"secret2\"}", server.Token("anna@example.org", "secret1"));
 				app = app.Restart();
 				app.WaitFor("Logged out: Your login is no longer valid.");
 				app.Do("answer OK");
@@ -232,7 +218,7 @@ namespace WelveRel.Tests
 			using (var server = new Server())
 			{
 				Register(server, "anna@example.org", "secret1");
-				Api(server, "api/account", "{\"FirstName\":\"Bob\",\"LastName\":\"Bauer\",\"EMail\":\"bob@example.org\",\"Password\":\"bobpass\",\"Language\":\"en\"}");
+				server.Post("api/account", "{\"FirstName\":\"Bob\",\"LastName\":\"Bauer\",\"EMail\":\"bob@example.org\",\"Password\":\"bobpass\",\"Language\":\"en\"}");
 				var app = LogIn("anna@example.org", "secret1");
 				app.WaitFor("== MY ACCOUNT ==");
 				Assert.Contains("CREATE ACCOUNT", app.Do("tap LogoutButton"));

@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
 using System.Reflection;
+using System.Text;
 using Microsoft.AspNetCore.Builder;
 using WelveRel.Console;
 using Xamarin.Forms.Platform;
@@ -25,6 +27,25 @@ namespace WelveRel.Tests
 		}
 
 		public string Url { get; private set; }
+
+		/// <summary>Posts JSON to the server's HTTP API, to set up state behind the app's back; answers the body.</summary>
+		public string Post(string path, string json, string token = null)
+		{
+			using (var client = new HttpClient())
+			{
+				var request = new HttpRequestMessage(HttpMethod.Post, Url + path) { Content = new StringContent(json, Encoding.UTF8, "application/json") };
+				if (token != null) request.Headers.Add("Authorization", "Bearer " + token);
+				var response = client.SendAsync(request).Result;
+				response.EnsureSuccessStatusCode();
+				return response.Content.ReadAsStringAsync().Result;
+			}
+		}
+
+		/// <summary>A login token of the account, from the server's HTTP API.</summary>
+		public string Token(string email, string password)
+		{
+			return Post("api/login", "{\"EMail\":\"" + email + "\",\"Password\":\"" + password + "\"}").Split("access_token\":\"")[1].Split('"')[0];
+		}
 
 		public void Dispose()
 		{

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
-using System.Net.Http.Json;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -71,10 +70,8 @@ namespace WelveRel.Tests
 		public void ScannedTicketOpensRegistrationOrLogin()
 		{
 			using (new Server())
-			using (var app = new AppSession())
+			using (var app = AppSession.Guest())
 			{
-				app.WaitFor("CONTINUE WITHOUT ACCOUNT");
-				app.Do("tap CONTINUE WITHOUT ACCOUNT");
 				app.Do("tap Account");
 				app.Do("tap SCAN TICKET");
 				app.Do("scan 20012001200120012001");
@@ -152,18 +149,12 @@ namespace WelveRel.Tests
 		public async Task HomeFeedsListAndOpenTheirItemsOrShowTheConnectionAlert()
 		{
 			using (var server = new Server())
-			using (var app = new AppSession())
+			using (var app = AppSession.Guest())
 			{
 				// another user, set up through the server's API, owns ticket 1601... and published its second clip
-				var http = new HttpClient { BaseAddress = new Uri(server.Url) };
-				var account = new { EMail = "pia@example.org", Password = "secret1", FirstName = "Pia", LastName = "Muster", Language = "en", TicketCode = "1601160116011601" };
-				(await http.PostAsJsonAsync("api/account", account)).EnsureSuccessStatusCode();
-				var login = await (await http.PostAsJsonAsync("api/login", account)).Content.ReadFromJsonAsync<System.Text.Json.JsonElement>();
-				http.DefaultRequestHeaders.Add("Authorization", "Bearer " + login.GetProperty("AuthUserInfo").GetProperty("access_token").GetString());
-				(await http.PostAsync("api/media/2/publish", null)).EnsureSuccessStatusCode();
+				server.Post("api/account", "{\"EMail\":\"pia@example.org\",\"Password\":\"secret1\",\"FirstName\":\"Pia\",\"LastName\":\"Muster\",\"Language\":\"en\",\"TicketCode\":\"1601160116011601\"}");
+				server.Post("api/media/2/publish", "{}", server.Token("pia@example.org", "secret1"));
 
-				app.WaitFor("CONTINUE WITHOUT ACCOUNT");
-				app.Do("tap CONTINUE WITHOUT ACCOUNT");
 				app.Do("tap BEST OF");
 				string feed = app.WaitFor("media/2/thumb");
 				Assert.DoesNotContain("media/1/thumb", feed);
