@@ -53,11 +53,20 @@ public static class BackendServer
         string Now() => DateTime.Now.ToString("yyyy-MM-dd HH:mm");
         string Base(HttpContext c) => c.Request.Scheme + "://" + c.Request.Host + "/";
         async Task<Body> Read(HttpContext c) { try { return await c.Request.ReadFromJsonAsync<Body>() ?? new Body(); } catch (Exception) { return new Body(); } }
-        Account User(HttpContext c)
+        string Token(HttpContext c)
         {
             string h = c.Request.Headers.Authorization.ToString();
-            string token = h.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase) ? h.Substring(7).Trim() : "";
-            lock (s) return s.Tokens.TryGetValue(token, out var t) && t.Expires > DateTime.UtcNow ? s.Accounts[t.EMail] : null;
+            return h.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase) ? h.Substring(7).Trim() : "";
+        }
+        Account User(HttpContext c)
+        {
+            lock (s) return s.Tokens.TryGetValue(Token(c), out var t) && t.Expires > DateTime.UtcNow ? s.Accounts[t.EMail] : null;
+        }
+        IResult NamesAndLanguage(Body b)
+        {
+            if (string.IsNullOrWhiteSpace(b.FirstName)) return Error(1003, "First name missing");
+            if (string.IsNullOrWhiteSpace(b.LastName)) return Error(1004, "Last name missing");
+            return Languages.Contains(b.Language) ? null : Error(1005, "Language not supported");
         }
         IResult Authorized(HttpContext c, Func<Account, IResult> f) { var a = User(c); if (a == null) return Results.Unauthorized(); lock (s) return f(a); }
         object TicketsOf(Account a) => s.Tickets.Values.Where(t => t.Owner == a.EMail).Select(t => new { t.Code, t.DateAdded }).ToList();
@@ -92,9 +101,7 @@ public static class BackendServer
                 if (parts.Length != 2 || parts[0] == "" || !parts[1].Contains('.') || parts[1].StartsWith('.') || parts[1].EndsWith('.')) return Error(1000, "E-mail address invalid");
                 if ((b.Password ?? "").Length < 6) return Error(1001, "Password must have at least 6 characters");
                 if (s.Accounts.ContainsKey(email)) return Error(1002, "E-mail address already taken");
-                if (string.IsNullOrWhiteSpace(b.FirstName)) return Error(1003, "First name missing");
-                if (string.IsNullOrWhiteSpace(b.LastName)) return Error(1004, "Last name missing");
-                if (!Languages.Contains(b.Language)) return Error(1005, "Language not supported");
+                if (NamesAndLanguage(b) is IResult invalid) return invalid;
                 if (!string.IsNullOrEmpty(b.TicketCode) && ClaimTicket(b.TicketCode, email) is IResult error) return error;
                 s.Accounts[email] = new Account { EMail = email, Password = b.Password, FirstName = b.FirstName.Trim(), LastName = b.LastName.Trim(), Language = b.Language };
                 return Results.Json(new { }, statusCode: 201);
@@ -122,9 +129,7 @@ public static class BackendServer
             var b = await Read(c);
             return Authorized(c, a =>
             {
-                if (string.IsNullOrWhiteSpace(b.FirstName)) return Error(1003, "First name missing");
-                if (string.IsNullOrWhiteSpace(b.LastName)) return Error(1004, "Last name missing");
-                if (!Languages.Contains(b.Language)) return Error(1005, "Language not supported");
+                if (NamesAndLanguage(b) is IResult invalid) return invalid;
                 a.FirstName = b.FirstName.Trim(); a.LastName = b.LastName.Trim(); a.Language = b.Language;
                 return Ok();
             });
@@ -139,7 +144,7 @@ public static class BackendServer
                 if (b.NewPassword == a.Password) return Error(2001, "New password is the old one");
                 if ((b.NewPassword ?? "").Length < 6) return Error(1001, "Password must have at least 6 characters");
                 a.Password = b.NewPassword;
-                string current = c.Request.Headers.Authorization.ToString().Substring(7).Trim();
+                string current = Token(c);
                 foreach (var t in s.Tokens.Where(t => t.Value.EMail == a.EMail && t.Key != current).ToList()) s.Tokens.Remove(t.Key);
                 return Ok();
             });

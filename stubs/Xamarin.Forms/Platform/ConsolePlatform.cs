@@ -57,12 +57,7 @@ namespace Xamarin.Forms.Platform
 			return null;
 		}
 
-		static string KindOf(Element e)
-		{
-			for (var t = e.GetType(); t != null; t = t.BaseType)
-				if (tapKinds.ContainsKey(t)) return tapKinds[t];
-			return "button";
-		}
+		static string KindOf(Element e) { return Find(tapKinds, e) ?? "button"; }
 
 		public void AddCommand(string name, Action<string> handler) { commands[name] = handler; }
 

@@ -372,10 +372,8 @@ namespace Xamarin.Forms.Xaml
             if (vt.IsGenericType && vt.GetGenericTypeDefinition() == typeof(OnIdiom<>)) return ConvertTo(vt.GetProperty("Phone").GetValue(value), t, ctx);
             if (vt.IsGenericType && vt.GetGenericTypeDefinition() == typeof(OnPlatform<>)) return ConvertTo(vt.GetProperty("Default").GetValue(value), t, ctx);
             if (value is string) return FromString((string)value, t, ctx);
-            if (value is IConvertible && typeof(IConvertible).IsAssignableFrom(t) && !t.IsEnum) return Convert.ChangeType(value, t, CultureInfo.InvariantCulture);
-            MethodInfo op = t.GetMethods(BindingFlags.Public | BindingFlags.Static).Concat(vt.GetMethods(BindingFlags.Public | BindingFlags.Static))
-                .FirstOrDefault(m => m.Name == "op_Implicit" && m.ReturnType == t && m.GetParameters()[0].ParameterType.IsAssignableFrom(vt));
-            if (op != null) return op.Invoke(null, new[] { value });
+            object converted = BindingExpression.ConvertTo(value, t);
+            if (t.IsInstanceOfType(converted)) return converted;
             throw new XamlParseException("Cannot convert " + vt.FullName + " to " + t.FullName, ctx);
         }
 
