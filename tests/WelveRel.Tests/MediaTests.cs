@@ -44,7 +44,8 @@ namespace WelveRel.Tests
 				app.Do("answer OK");
 				app.Do("scan 1601160116011601");
 				string list = app.WaitFor("cell: 1601160116011601 | " + Today);
-				Assert.Contains("== MY TICKETS ==", list);
+				Assert.StartsWith("== MY TICKETS ==\nMY TICKETS\n", list);
+				Assert.DoesNotContain("customBackButton", list);
 				Assert.Contains("qr: 1601160116011601", list);
 
 				app.Do("tap SCAN TICKET");

@@ -302,7 +302,10 @@ namespace WelveRel
 
 		private void PageChanged(object sender = null, Page newPage = null)
 		{
-			
+			if (sender != null && sender == GetCurrentNavigationPage())
+			{
+				FakePageChanging(sender as Page);
+			}
 		}
 
 		public async void TabBarView_TabPressed(object sender, TabBarView.TabId e)
