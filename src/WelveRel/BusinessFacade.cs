@@ -54,7 +54,7 @@ namespace WelveRel {
                 await _AccountLogic.GetUserInfo();
             }
 
-            UserInfoResponse userinfoResponse = await RetryableNetworkCall(NetworkF.GetUserInfo(_AccountLogic.AccountData.LoginToken));
+            UserInfoResponse userinfoResponse = await RetryableNetworkCall(() => NetworkF.GetUserInfo(_AccountLogic.AccountData.LoginToken));
             if (userinfoResponse.Code == ResponseCode.OK) {				
                 foreach (Ticket t in userinfoResponse.UserInfoObject.Tickets) {					
                     tickets.Add(BusinessDataFactory.GetTicketData(t.Code, t.DateAdded));
@@ -153,6 +153,7 @@ namespace WelveRel {
 
 
             //new login 
+            _AccountLogic.SetTokenInvalid();
             AccountData data = await (_AccountLogic.Login(loginData));
 
             //relogin successful 
@@ -196,7 +197,7 @@ namespace WelveRel {
             return await _AccountLogic.UpdateAccount(firstName, lastName, language);
         }
 
-        public void UploadFootage(MediaData data, Stream uploadStream, Stream thumbnailStream, Action callback) {
+        public void UploadFootage(MediaData data, Stream uploadStream, Stream thumbnailStream, Action<Exception> callback) {
             try {
                 _UploadLogic.UploadFootage(_AccountLogic.AccountData.LoginToken, data, uploadStream, thumbnailStream, callback);
             } catch (UserNeedsToLoginException e) {
@@ -222,7 +223,7 @@ namespace WelveRel {
             }
         }
 
-        public async Task<T> RetryableNetworkCall<T>(Task<T> networkCall, int timeoutRetry = 1, int invalidLoginRetry = 1) where T : ApiResponse {
+        public async Task<T> RetryableNetworkCall<T>(Func<Task<T>> networkCall, int timeoutRetry = 1, int invalidLoginRetry = 1) where T : ApiResponse {
             RetryabledNetworkCall<T> retry = new RetryabledNetworkCall<T>(ReLogin, networkCall);			
             return await retry.TryWithRelogin(timeoutRetry, invalidLoginRetry);
         }

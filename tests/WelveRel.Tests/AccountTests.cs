@@ -225,7 +225,16 @@ namespace WelveRel.Tests
 				Assert.Contains("PLEASE LOG IN TO USE THIS FEATURE.", app.Do("tap My media"));
 				Assert.Contains("PLEASE LOG IN TO USE THIS FEATURE.", app.Do("tap Ticket"));
 				app.Do("tap Account");
-				LogIn("bob@example.org", "bobpass", app);
+				// a password reset needs no login, and leaves the logged-out account's token invalid
+				app.Do("tap LOG IN");
+				app.Do("tap FORGOT PASSWORD?");
+				app.Do("type EmailEntry anna@example.org");
+				app.Do("tap SendReset");
+				app.WaitFor("Email sent");
+				app.Do("answer OK");
+				app.Do("type EmailEntry bob@example.org");
+				app.Do("type PasswordEntry bobpass");
+				app.Do("tap LoginButton");
 				Assert.Contains("entry FirstNameEntry: Bob", app.WaitFor("== MY ACCOUNT =="));
 				app.Do("tap LogoutButton");
 				app = app.Restart();

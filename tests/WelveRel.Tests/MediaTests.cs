@@ -34,7 +34,7 @@ namespace WelveRel.Tests
 		[Fact]
 		public void TicketsScanListDetailAndBuy()
 		{
-			using (new Server())
+			using (var server = new Server())
 			using (var app = Register("tina@example.org"))
 			{
 				app.Do("tap Ticket");
@@ -64,6 +64,14 @@ namespace WelveRel.Tests
 				Assert.Contains("qr: 180218021802180218", detail);
 				app.Do("tap customBackButton");
 				Assert.Contains("open https://www.welverel.example/tickets", app.Do("tap BUY TICKETS ONLINE"));
+
+				// the password changed and changed back elsewhere: the server rejects the app's token, the app logs in again
+				string token = server.Token("tina@example.org", "secret1");
+				server.Post("api/account/password", "{\"OldPassword\":\"secret1\",\"NewPassword\":\"secret2\"}", token);
+				server.Post("api/account/password", "{\"OldPassword\":\"secret2\",\"NewPassword\":\"secret1\"}", token);
+				app.Do("tap Home");
+				app.Do("tap Ticket");
+				Assert.DoesNotContain("ALERT", app.WaitFor("cell: 180218021802180218"));
 			}
 		}
 
@@ -96,9 +104,10 @@ namespace WelveRel.Tests
 			using (var app = Register("mia@example.org"))
 			{
 				string dir = Directory.CreateTempSubdirectory("welverel-files").FullName;
-				string video = Path.Combine(dir, "holiday.mp4"), text = Path.Combine(dir, "notes.txt");
+				string video = Path.Combine(dir, "holiday.mp4"), text = Path.Combine(dir, "notes.txt"), empty = Path.Combine(dir, "empty.jpg");
 				File.WriteAllBytes(video, new byte[] { 0, 0, 0, 24, 102, 116, 121, 112 });
 				File.WriteAllText(text, "notes");
+				File.WriteAllBytes(empty, new byte[0]);
 
 				app.Do("tap My media");
 				app.WaitFor("You have no clips or footage yet.");
@@ -116,6 +125,10 @@ namespace WelveRel.Tests
 				app.Do("tap UPLOAD");
 				Assert.Contains("Only images and videos can be uploaded.", app.Do("pick " + text));
 				screen = app.Do("answer OK");
+				app.Do("tap UPLOAD");
+				app.Do("pick " + empty);
+				app.WaitFor("The upload failed. The file is empty.");
+				Assert.Equal(Cells(screen), Cells(app.Do("answer OK")));
 				app.Do("tap UPLOAD");
 				string cancelled = app.Do("pick");
 				Assert.Equal(Cells(screen), Cells(cancelled));

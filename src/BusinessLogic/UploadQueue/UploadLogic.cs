@@ -10,7 +10,7 @@ namespace WelveRel.BusinessLogic.UploadQueue
         public MediaData MediaData;
         public Stream UploadStream;
         public Stream ThumbnailStream;
-        public Action Callback;
+        public Action<Exception> Callback;
     }
 
 
@@ -49,6 +49,8 @@ namespace WelveRel.BusinessLogic.UploadQueue
         private MediaLogic MediaLogic;
 
         private Queue<UploadItem> queue = new Queue<UploadItem>();
+        private string LoginToken;
+        private int Run;
 
 
         public UploadLogic(BusinessFacade businessF, IApiRequests networkF, MediaLogic mediaLogic, int timeoutRetry = 0, int invalidLoginRetry = 1)
@@ -60,8 +62,9 @@ namespace WelveRel.BusinessLogic.UploadQueue
             this.MediaLogic = mediaLogic;
         }
 
-        public void UploadFootage(string loginToken, MediaData mediaData, Stream fileStream, Stream thumbnailStream, Action callback)
+        public void UploadFootage(string loginToken, MediaData mediaData, Stream fileStream, Stream thumbnailStream, Action<Exception> callback)
         {
+            LoginToken = loginToken;
 
             UploadItem item = new UploadItem { MediaData = mediaData, UploadStream = fileStream, ThumbnailStream = thumbnailStream, Callback = callback };
 
@@ -69,36 +72,40 @@ namespace WelveRel.BusinessLogic.UploadQueue
 
             if (!IsUploading)
             {
-                CheckEnqueue(loginToken);
+                CheckEnqueue();
             }
         }
 
 
-        private async void CheckEnqueue(string loginToken)
+        private async void CheckEnqueue()
         {
+            int run = ++Run;
             _IsUploading = true;
 
-            while (IsUploading && queue.Count > 0)
+            while (IsUploading && run == Run && queue.Count > 0)
             {
 
 
                 var item = queue.Dequeue();
 
+                Exception error = null;
 
                 try
                 {
-                    await MediaLogic.UploadFootage(loginToken, item.MediaData, item.UploadStream, item.ThumbnailStream);
+                    await MediaLogic.UploadFootage(LoginToken, item.MediaData, item.UploadStream, item.ThumbnailStream);
                 }
-                catch (Exception)
+                catch (Exception exc)
                 {
+                    error = exc;
                 }
 
 
-                item.Callback();
+                item.Callback(error);
 
             }
 
-            _IsUploading = false;
+            if (run == Run)
+                _IsUploading = false;
 
         }
 

@@ -108,7 +108,7 @@ namespace WelveRel
 			if (!isInitFinished)
 			{
                 // Show dummy loading page until init is complete
-                MainPage = loadingPage;
+                MainPage = loadingPage ?? (loadingPage = new LoadingPageDummy());
                 if (!isInitStarted)
 				{
 #pragma warning disable 4014
@@ -290,13 +290,14 @@ namespace WelveRel
 				if (MainPage.Navigation != null)
 				{
                     await MainPage.Navigation.PushModalAsync(loadingPage, false);
-					cts = new CancellationTokenSource();
+					var timeout = cts = new CancellationTokenSource();
 #pragma warning disable 4014
                     Task.Run(async () =>
 					{
 						await Task.Delay(15000);
-						if (!cts.Token.IsCancellationRequested)
+						if (!timeout.Token.IsCancellationRequested)
 						{
+							timeout.Cancel();
 							Device.BeginInvokeOnMainThread(async () => await MainPage.Navigation.PopModalAsync(false));
 						}
 					}, cts.Token);
@@ -305,7 +306,7 @@ namespace WelveRel
 			}
 			else
 			{
-				if (MainPage.Navigation != null)
+				if (MainPage.Navigation != null && (cts == null || !cts.IsCancellationRequested))
 				{
 					if (cts != null)
 					{

@@ -7,7 +7,7 @@ namespace WelveRel.UIForms.Converter
     {
         public Object Convert(Object value, Type targetType, Object parameter, System.Globalization.CultureInfo culture)
         {
-            return (String)value + " LineBreak\n";
+            return (String)value + "\n";
         }
 
         public Object ConvertBack(Object value, Type targetType, Object parameter, System.Globalization.CultureInfo culture)

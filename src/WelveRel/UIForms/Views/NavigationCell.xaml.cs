@@ -17,10 +17,8 @@ namespace WelveRel.UIForms.Views
 		{
 			var item = BindingContext as NavigationItem;
 
-			if(item == null)
-				return;
-			
-			this.backgroundImage.Source = item.Background;
+			if(item != null)
+				this.backgroundImage.Source = item.Background;
 
 			base.OnBindingContextChanged();
 		}

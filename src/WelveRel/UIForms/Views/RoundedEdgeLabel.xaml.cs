@@ -34,7 +34,7 @@ namespace WelveRel.UIForms.Views
 			set { SetValue(FontSizeProperty, value); }
 		}
 
-		public static BindableProperty TextColorProperty = BindableProperty.Create("TextColor", typeof(Color), typeof(Label), Color.Black, BindingMode.TwoWay, propertyChanged: (bindable, oldValue, newValue) =>
+		public static BindableProperty TextColorProperty = BindableProperty.Create("TextColor", typeof(Color), typeof(RoundedEdgeLabel), Color.Black, BindingMode.TwoWay, propertyChanged: (bindable, oldValue, newValue) =>
 			{
 				((RoundedEdgeLabel)bindable)._label.TextColor = (Color)newValue;
 			});

@@ -85,7 +85,7 @@ namespace WelveRel.BusinessLogic
 
 
         public async Task<bool> CreateAccount(string firstName, string lastName, string email, string password, string language, string ticketCode = "") {
-            ApiResponse response = await BusinessF.RetryableNetworkCall (NetworkF.CreateAccount (firstName, lastName, email, password, language,ticketCode), TimeoutRetry, InvalidLoginRetry);
+            ApiResponse response = await BusinessF.RetryableNetworkCall (() => NetworkF.CreateAccount (firstName, lastName, email, password, language,ticketCode), TimeoutRetry, InvalidLoginRetry);
 
 			//registration only valid if ok but ignore authinfo, we request it with the login
 
@@ -150,7 +150,7 @@ namespace WelveRel.BusinessLogic
         }
 
         public async Task<bool> UpdateAccount (string firstName, string lastName, string language) {
-			ApiResponse response = await BusinessF.RetryableNetworkCall(NetworkF.UpdateAccount (_AccountData.LoginToken,  firstName,  lastName,  language), TimeoutRetry, InvalidLoginRetry);
+			ApiResponse response = await BusinessF.RetryableNetworkCall(() => NetworkF.UpdateAccount (_AccountData.LoginToken,  firstName,  lastName,  language), TimeoutRetry, InvalidLoginRetry);
 
             if (response.Code == ResponseCode.OK) {
                 _IsTokenValid = true;
@@ -195,7 +195,7 @@ namespace WelveRel.BusinessLogic
 
 
         public async Task<bool> ChangePassword (string oldPassword, string newPassword) {
-            ApiResponse response = await BusinessF.RetryableNetworkCall(NetworkF.ChangePassword(_AccountData.LoginToken,Credentials.Email, oldPassword, newPassword), TimeoutRetry, InvalidLoginRetry);
+            ApiResponse response = await BusinessF.RetryableNetworkCall(() => NetworkF.ChangePassword(_AccountData.LoginToken,Credentials.Email, oldPassword, newPassword), TimeoutRetry, InvalidLoginRetry);
 
             if (response.Code == ResponseCode.OK) {
                 _IsTokenValid = true;
@@ -224,11 +224,10 @@ namespace WelveRel.BusinessLogic
 
         public async Task<bool> RequestPasswordForgotten(string email) {
 
-            ApiResponse response = await BusinessF.RetryableNetworkCall(NetworkF.RequestPasswordForgotten(email), TimeoutRetry, InvalidLoginRetry);
+            ApiResponse response = await BusinessF.RetryableNetworkCall(() => NetworkF.RequestPasswordForgotten(email), TimeoutRetry, InvalidLoginRetry);
 
 
             if (response.Code == ResponseCode.OK) {
-                _IsTokenValid = true;
                 return true;
             }
 

@@ -29,7 +29,7 @@ namespace WelveRel.BusinessLogic
 
         public async Task<List<MediaData>> GetFullMediaList(string loginToken)
         {
-			MediaResponse response = await BusinessF.RetryableNetworkCall(NetworkF.GetMediaList(loginToken), TimeoutRetry, InvalidLoginRetry);
+			MediaResponse response = await BusinessF.RetryableNetworkCall(() => NetworkF.GetMediaList(loginToken), TimeoutRetry, InvalidLoginRetry);
 
 
             if (response.Code == ResponseCode.OK)
@@ -47,12 +47,12 @@ namespace WelveRel.BusinessLogic
 
         public async Task<List<MediaData>> GetClipsList(string loginToken)
         {
-			MediaResponse response = await BusinessF.RetryableNetworkCall(NetworkF.GetMediaList(loginToken),TimeoutRetry,InvalidLoginRetry);
+			MediaResponse response = await BusinessF.RetryableNetworkCall(() => NetworkF.GetMediaList(loginToken),TimeoutRetry,InvalidLoginRetry);
 
 
             if (response.Code == ResponseCode.OK)
             {
-                return response.MediaList;
+                return response.MediaList.Where(media => media.Source == MediaSource.Clip).ToList();
 
             }
 
@@ -66,7 +66,7 @@ namespace WelveRel.BusinessLogic
 
         public async Task<List<MediaData>> GetFootageList(string loginToken)
         {
-			MediaResponse response = await BusinessF.RetryableNetworkCall(NetworkF.GetMediaList(loginToken), TimeoutRetry, InvalidLoginRetry);
+			MediaResponse response = await BusinessF.RetryableNetworkCall(() => NetworkF.GetMediaList(loginToken), TimeoutRetry, InvalidLoginRetry);
 
 
             if (response.Code == ResponseCode.OK)
@@ -86,7 +86,7 @@ namespace WelveRel.BusinessLogic
 
         public async Task<bool> DeleteFootage(string loginToken, string mediaId)
         {
-			ApiResponse response = await BusinessF.RetryableNetworkCall(NetworkF.DeleteFootage(loginToken, mediaId), TimeoutRetry, InvalidLoginRetry);
+			ApiResponse response = await BusinessF.RetryableNetworkCall(() => NetworkF.DeleteFootage(loginToken, mediaId), TimeoutRetry, InvalidLoginRetry);
             
 
 
@@ -106,7 +106,7 @@ namespace WelveRel.BusinessLogic
 
 		public async Task<bool> PublishClip(string loginToken, string mediaId)
 		{
-			ApiResponse response = await BusinessF.RetryableNetworkCall(NetworkF.PublishClip(loginToken, mediaId), TimeoutRetry, InvalidLoginRetry);
+			ApiResponse response = await BusinessF.RetryableNetworkCall(() => NetworkF.PublishClip(loginToken, mediaId), TimeoutRetry, InvalidLoginRetry);
 
 
 
@@ -127,7 +127,7 @@ namespace WelveRel.BusinessLogic
 
         public async Task<bool> UploadFootage(string loginToken, MediaData mediaData, System.IO.Stream fileStream, System.IO.Stream thumbnailStream)
         {
-			MediaResponse response = await BusinessF.RetryableNetworkCall(NetworkF.UploadFootage(loginToken, mediaData, fileStream, thumbnailStream), TimeoutRetry, InvalidLoginRetry);
+			MediaResponse response = await BusinessF.RetryableNetworkCall(() => NetworkF.UploadFootage(loginToken, mediaData, fileStream, thumbnailStream), TimeoutRetry, InvalidLoginRetry);
 
 
 
@@ -149,7 +149,7 @@ namespace WelveRel.BusinessLogic
         public async Task<List<VHSEventData>> GetEventFeed(string language)
         {
 
-			EventFeedResponse response = await BusinessF.RetryableNetworkCall(NetworkF.GetEventFeed(language), TimeoutRetry, InvalidLoginRetry);
+			EventFeedResponse response = await BusinessF.RetryableNetworkCall(() => NetworkF.GetEventFeed(language), TimeoutRetry, InvalidLoginRetry);
 
 
             if (response.Code == ResponseCode.OK)
@@ -166,7 +166,7 @@ namespace WelveRel.BusinessLogic
         }
 
         public async Task<List<MediaData>> GetVHSBestOfFeed() {
-			VHSVideoFeedResponse response = await BusinessF.RetryableNetworkCall(NetworkF.GetVHSBestOfFeed(), TimeoutRetry, InvalidLoginRetry);
+			VHSVideoFeedResponse response = await BusinessF.RetryableNetworkCall(() => NetworkF.GetVHSBestOfFeed(), TimeoutRetry, InvalidLoginRetry);
 
             if (response.Code == ResponseCode.OK)
             {
@@ -184,7 +184,7 @@ namespace WelveRel.BusinessLogic
 
 
 		public async Task<List<RBFeedVideoData>> GetBrireRoMediaHouseVideoFeed() {
-			RBVideoFeedResponse response = await BusinessF.RetryableNetworkCall(NetworkF.GetBrireRoMediaHouseVideoFeed(), TimeoutRetry, InvalidLoginRetry);
+			RBVideoFeedResponse response = await BusinessF.RetryableNetworkCall(() => NetworkF.GetBrireRoMediaHouseVideoFeed(), TimeoutRetry, InvalidLoginRetry);
 
 
 			if (response.Code == ResponseCode.OK) {

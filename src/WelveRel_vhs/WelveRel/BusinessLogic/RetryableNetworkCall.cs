@@ -6,11 +6,11 @@ namespace WelveRel.BusinessLogic
 {
 	public class RetryabledNetworkCall<T> where T : ApiResponse
     {
-        private Task<T> NetworkCall;
+        private Func<Task<T>> NetworkCall;
         private Func<Task<bool>> LoginTask;
 
 
-        public RetryabledNetworkCall(Func<Task<bool>> loginTask, Task<T> networkCall ) {
+        public RetryabledNetworkCall(Func<Task<bool>> loginTask, Func<Task<T>> networkCall ) {
             NetworkCall = networkCall;
 
             LoginTask = loginTask;
@@ -23,7 +23,7 @@ namespace WelveRel.BusinessLogic
 
 
 
-            T response = await NetworkCall;
+            T response = await NetworkCall();
 
             if (response.Code == ResponseCode.OK || response.Code == ResponseCode.CREATED) {
                 return response;

@@ -31,7 +31,7 @@ namespace WelveRel.BusinessLogic
         /// <param name="loginToken">Login token.</param>
         /// <param name="ticketCode">Ticket code.</param>
         public async Task<bool> AddTicket(string loginToken, string ticketCode) {
-			ApiResponse response = await BusinessF.RetryableNetworkCall(NetworkF.AddTicket(loginToken,ticketCode), TimeoutRetry, InvalidLoginRetry);
+			ApiResponse response = await BusinessF.RetryableNetworkCall(() => NetworkF.AddTicket(loginToken,ticketCode), TimeoutRetry, InvalidLoginRetry);
 
             if (response.Code == ResponseCode.OK) {
                 return true;
@@ -45,7 +45,7 @@ namespace WelveRel.BusinessLogic
         }
 
         public async Task<bool> DoesTicketBelongToAccount(string ticketCode) {
-            TicketResponse response = await BusinessF.RetryableNetworkCall (NetworkF.CheckTicketOwnership (ticketCode),TimeoutRetry, InvalidLoginRetry);
+            TicketResponse response = await BusinessF.RetryableNetworkCall (() => NetworkF.CheckTicketOwnership (ticketCode),TimeoutRetry, InvalidLoginRetry);
 
             if (response.Code == ResponseCode.OK && response.TicketOwnershipStatus == TicketResponse.TicketAccountStatusEnum.personal) {
                 return true;

@@ -113,7 +113,7 @@ namespace WelveRel.UIForms.Pages
 		{
 			double width = this.videoPlayer.Width;
 
-			if (this.Width < 0)
+			if (this.videoPlayer.Width < 0)
 			{
 				width = this.videoPlayer.WidthRequest;
 			}

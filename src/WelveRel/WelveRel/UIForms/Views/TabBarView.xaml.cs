@@ -39,7 +39,7 @@ namespace WelveRel.UIForms.Views
 			}
 			catch(Exception) 
 			{
-			
+				throw;
 			}
 
 			AddTapRecognizer( this.welveRelButton, TabId.WelveRel );

@@ -23,7 +23,7 @@ namespace WelveRel.ViewModel
             get { return this._title; }
             set
             {
-                if (value.Equals(this._title))
+                if (string.Equals(value, this._title))
                     return;
 
                 this._title = value;
@@ -43,7 +43,7 @@ namespace WelveRel.ViewModel
 
             set
             {
-                if (value.Equals(this._subtitle))
+                if (string.Equals(value, this._subtitle))
                     return;
 
                 this._subtitle = value;

@@ -206,7 +206,9 @@ namespace WelveRel.UIForms.Pages
 		}
 
 		bool ValidateUploadFileSize(MediaFile mediaFile) {
-			return mediaFile.GetStream ().Length <= 209715200L;
+			using (var stream = mediaFile.GetStream ()) {
+				return stream.Length <= 209715200L;
+			}
 		}
 
 		bool ValidateUploadMediaType(MediaData data) {
@@ -257,8 +259,13 @@ namespace WelveRel.UIForms.Pages
 			}
 		}
 
-		async void UploadCallback()
+		async void UploadCallback(Exception error)
 		{
+			if (error is BackendResponseException) {
+				DisplayAlert (AppTextResources.MISC_ERROR, AppTextResources.FOOTAGE_UPLOAD_FAILED_DIALOG_TEXT + ". " + error.Message, AppTextResources.MISC_OK);
+			} else if (error != null) {
+				await this.ShowGeneralUserExceptionMessage (error);
+			}
 			await RefreshContentList (false);
 			if (itemList.Count > 0)
 				ContentList.ScrollTo (itemList [itemList.Count - 1], ScrollToPosition.End, true);
@@ -287,6 +294,7 @@ namespace WelveRel.UIForms.Pages
 					int dif = (int)(DateTime.Now - startTime).TotalMilliseconds;
 					if (dif < minUploadVisible) {
 						await Task.Delay (minUploadVisible - dif);
+						uploadQueueCount = BusinessFacade.Instance.GetUploadQueueCount ();
 					}
 
 					if (uploadQueueCount == 0) {

@@ -51,7 +51,7 @@ namespace WelveRel.UIForms.Pages
 		{
 			try
 			{
-				var backendFeedVideoList = await BusinessFacade.Instance.GetBrireRoMediaHouseVideoFeed();
+				var backendFeedVideoList = (await BusinessFacade.Instance.GetBrireRoMediaHouseVideoFeed()).Where(video => video != null).ToList();
 
 				for (var i = 0; i < backendFeedVideoList.Count; i++)
 				{

@@ -122,7 +122,7 @@ namespace WelveRel.UIForms.Pages
         {
             double updatedVideoWidth = videoPlayer.Width;
 
-            if (this.Width < 0)
+            if (videoPlayer.Width < 0)
             {
                 updatedVideoWidth = videoPlayer.WidthRequest;
             }

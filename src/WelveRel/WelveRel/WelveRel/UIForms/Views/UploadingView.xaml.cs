@@ -104,7 +104,8 @@ namespace WelveRel.UIForms.Views
 				this.AbortAnimation (AnimationHandle);
 			}
 			await this.TranslateTo (0, this.Height, FadeTimeMs, Easing.CubicOut);
-            IsVisible = false;
+            if (!_IsUploading)
+                IsVisible = false;
 
 		}
 	}

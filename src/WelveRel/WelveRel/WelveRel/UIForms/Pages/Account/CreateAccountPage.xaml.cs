@@ -60,7 +60,7 @@ namespace WelveRel.UIForms.Pages
 	        LastNameEntry.Text = lastName;
 	        EmailEntry.Text = email;
 
-	        var pwd = (firstName + lastName + email + "welverel").GetHashCode() + "";
+	        var pwd = Convert.ToBase64String(System.Security.Cryptography.RandomNumberGenerator.GetBytes(24));
 	        PasswordEntry.Text = pwd;
 	        CreateClick(this, null);
 	    }

@@ -26,10 +26,12 @@ namespace WelveRel.UIForms.Pages
         protected override async void TicketScanned(TicketData data)
 		{
 			bool ticketTaken = false;
+			bool ticketValidated = false;
 
 			(Application.Current as App).SetGlobalBlockingLoadingIndicator (true);
 			try {
 				ticketTaken = await BusinessFacade.Instance.ValidateTicket (data.TicketId);
+				ticketValidated = true;
 			} catch (Exception e) {
 				if (e is BackendResponseException) {
 					await DisplayAlert (AppTextResources.MISC_ERROR, e.Message, AppTextResources.MISC_OK);
@@ -38,6 +40,8 @@ namespace WelveRel.UIForms.Pages
 				}
 			}
 			(Application.Current as App).SetGlobalBlockingLoadingIndicator (false);
+			if (!ticketValidated)
+				return;
 
 			if (ticketTaken) {
 				//there is already an account for this ticket. attempt to login
