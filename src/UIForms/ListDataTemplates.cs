@@ -14,7 +14,7 @@ namespace WelveRel.UIForms
 		{
 			return new DataTemplate ( () => {
 
-                AbsoluteLayout base1 = new AbsoluteLayout {VerticalOptions = LayoutOptions.FillAndExpand};
+                AbsoluteLayout layout = new AbsoluteLayout {VerticalOptions = LayoutOptions.FillAndExpand};
 
                 Label title = new Label();
                 title.SetBinding( Label.TextProperty, ticketIdStringPropertyName);
@@ -24,8 +24,8 @@ namespace WelveRel.UIForms
                 AbsoluteLayout.SetLayoutFlags(title, AbsoluteLayoutFlags.PositionProportional);
 				AbsoluteLayout.SetLayoutBounds(title, new Rectangle (0.1f, 0.6f, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
 				 
-				base1.Children.Add (title);
-				return new ViewCell { View = base1 };
+				layout.Children.Add (title);
+				return new ViewCell { View = layout };
             });
 		}
 
@@ -33,18 +33,18 @@ namespace WelveRel.UIForms
 		{
 			return new Xamarin.Forms.DataTemplate ( () => {
 				#pragma warning disable
-				Label titel = new Label();
-				titel.SetBinding( Label.TextProperty, "title");
-				titel.FontSize = 20;
-				titel.FontAttributes = FontAttributes.Bold;
-				AbsoluteLayout.SetLayoutFlags(titel, AbsoluteLayoutFlags.PositionProportional);
-				AbsoluteLayout.SetLayoutBounds(titel, new Rectangle (0.1f, 0.6f, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
+				Label title = new Label();
+				title.SetBinding( Label.TextProperty, "title");
+				title.FontSize = 20;
+				title.FontAttributes = FontAttributes.Bold;
+				AbsoluteLayout.SetLayoutFlags(title, AbsoluteLayoutFlags.PositionProportional);
+				AbsoluteLayout.SetLayoutBounds(title, new Rectangle (0.1f, 0.6f, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
 
-				AbsoluteLayout base1 = new AbsoluteLayout {VerticalOptions = LayoutOptions.FillAndExpand};
+				AbsoluteLayout layout = new AbsoluteLayout {VerticalOptions = LayoutOptions.FillAndExpand};
 
-				base1.Children.Add (titel);
+				layout.Children.Add (title);
 
-				return new ViewCell { View = base1 };
+				return new ViewCell { View = layout };
 			});
 			#pragma warning restore
 		}
@@ -54,33 +54,33 @@ namespace WelveRel.UIForms
 		{
 			return new Xamarin.Forms.DataTemplate ( () => {
 				#pragma warning disable 
-				Label titel = new Label();
-				titel.SetBinding( Label.TextProperty, "Title");
-                titel.FontSize = 20;
-				titel.FontAttributes = FontAttributes.Bold;
-				AbsoluteLayout.SetLayoutFlags(titel, AbsoluteLayoutFlags.PositionProportional);
-				AbsoluteLayout.SetLayoutBounds(titel, new Rectangle (0.1f, 0.6f, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
+				Label title = new Label();
+				title.SetBinding( Label.TextProperty, "Title");
+                title.FontSize = 20;
+				title.FontAttributes = FontAttributes.Bold;
+				AbsoluteLayout.SetLayoutFlags(title, AbsoluteLayoutFlags.PositionProportional);
+				AbsoluteLayout.SetLayoutBounds(title, new Rectangle (0.1f, 0.6f, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
 
 
-				Label tags = new Label();
-				tags.SetBinding( Label.TextProperty, "DateString");
-				tags.FontSize = 14;
-				AbsoluteLayout.SetLayoutFlags(tags, AbsoluteLayoutFlags.PositionProportional);
-				AbsoluteLayout.SetLayoutBounds(tags, new Rectangle (0.1f, 0.85f, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
+				Label date = new Label();
+				date.SetBinding( Label.TextProperty, "DateString");
+				date.FontSize = 14;
+				AbsoluteLayout.SetLayoutFlags(date, AbsoluteLayoutFlags.PositionProportional);
+				AbsoluteLayout.SetLayoutBounds(date, new Rectangle (0.1f, 0.85f, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
 
-				AbsoluteLayout base1 = new AbsoluteLayout {VerticalOptions = LayoutOptions.FillAndExpand};
+				AbsoluteLayout layout = new AbsoluteLayout {VerticalOptions = LayoutOptions.FillAndExpand};
 
 				Image feedImage = new Image{ Aspect = Aspect.Fill };
 				feedImage.SetBinding (Xamarin.Forms.Image.SourceProperty, "Thumbnail");
 				AbsoluteLayout.SetLayoutFlags(feedImage, AbsoluteLayoutFlags.All);
 				AbsoluteLayout.SetLayoutBounds(feedImage, new Rectangle (0, 0, 1, 1));
 
-				base1.Children.Add (feedImage);
+				layout.Children.Add (feedImage);
 
-				base1.Children.Add (titel);
-				base1.Children.Add (tags);
+				layout.Children.Add (title);
+				layout.Children.Add (date);
 
-				return new ViewCell { View = base1 };
+				return new ViewCell { View = layout };
 			});
 			#pragma warning restore
 		}
@@ -89,18 +89,18 @@ namespace WelveRel.UIForms
 		{
 			return new Xamarin.Forms.DataTemplate ( () => {
 				#pragma warning disable
-				Label titel = new Label();
-				titel.SetBinding( Label.TextProperty, "title");
-                titel.FontSize = 20;
-				titel.FontAttributes = FontAttributes.Bold;
-				AbsoluteLayout.SetLayoutFlags(titel, AbsoluteLayoutFlags.PositionProportional);
-				AbsoluteLayout.SetLayoutBounds(titel, new Rectangle (0.1f, 0.6f, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
+				Label title = new Label();
+				title.SetBinding( Label.TextProperty, "title");
+                title.FontSize = 20;
+				title.FontAttributes = FontAttributes.Bold;
+				AbsoluteLayout.SetLayoutFlags(title, AbsoluteLayoutFlags.PositionProportional);
+				AbsoluteLayout.SetLayoutBounds(title, new Rectangle (0.1f, 0.6f, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
 
-				AbsoluteLayout base1 = new AbsoluteLayout {VerticalOptions = LayoutOptions.FillAndExpand};
+				AbsoluteLayout layout = new AbsoluteLayout {VerticalOptions = LayoutOptions.FillAndExpand};
 
-				base1.Children.Add (titel);
+				layout.Children.Add (title);
 
-				return new ViewCell { View = base1 };
+				return new ViewCell { View = layout };
 			});
 			#pragma warning restore
 		}

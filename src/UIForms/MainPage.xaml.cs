@@ -42,7 +42,7 @@ namespace WelveRel
 			InitializeComponent();
 			NavigationPage.SetHasNavigationBar(this, false);
 
-			if (Device.RuntimePlatform == "iOS")
+			if (Device.RuntimePlatform == Device.iOS)
 			{
 				ChildreniOS = new List<PageViewContainer>();
 			}
@@ -106,7 +106,7 @@ namespace WelveRel
 			UpdatePageTitles();
 			UpdateTabTitles();
 
-			if (Device.RuntimePlatform == "iOS")
+			if (Device.RuntimePlatform == Device.iOS)
 			{
 				IOSLayout.Children.Remove(pageView);
 
@@ -339,7 +339,7 @@ namespace WelveRel
 
 			if (currentTab != e)
 			{
-				if (Device.RuntimePlatform == "iOS")
+				if (Device.RuntimePlatform == Device.iOS)
 				{
 					PageViewContainer newContent = ChildreniOS[requestedContentIndex];
 
@@ -355,7 +355,7 @@ namespace WelveRel
 					}
 					FakePageChanging(newContent.Content);
 
-					await newContent.TranslateTo(0, 0, 250, Easing.CubicOut);
+					await newContent.TranslateTo(0, 0, SwitchTime, Easing.CubicOut);
 
 					PageChanged();
 
@@ -398,7 +398,7 @@ namespace WelveRel
 				{
 					Page newContent = null;
 
-					if (Device.RuntimePlatform == "iOS")
+					if (Device.RuntimePlatform == Device.iOS)
 					{
 						newContent = ChildreniOS[requestedContentIndex].Content;
 					}
@@ -423,7 +423,7 @@ namespace WelveRel
 
 		private NavigationPage GetCurrentNavigationPage()
 		{
-			if (Device.RuntimePlatform == "iOS")
+			if (Device.RuntimePlatform == Device.iOS)
 			{
 				Page currentPageOniOS = (IOSLayout.Children[IOSLayout.Children.Count - 1] as PageViewContainer).Content;
 				if (currentPageOniOS != null && currentPageOniOS is NavigationPage)
@@ -459,8 +459,7 @@ namespace WelveRel
 		{
 			if (navigationPage != null)
 			{
-				var navigation = navigationPage.Navigation.NavigationStack;
-				return navigation.Count;
+				return navigationPage.Navigation.NavigationStack.Count;
 			}
 
 			return 0;

@@ -83,10 +83,10 @@ namespace WelveRel.ViewModel
         public UserClipItem(string id, string title, string subtitle, string downloadUrl,
             ImageSource backgroundImageSource, ICommand itemTapped, Command<object> publishCommand,
             Command<object> shareCommand, Command<object> saveToGalleryCommand, Command<object> deleteCommand,
-            string dataAdded, bool published, UserClipItemCellType cellType) : base(id, title, subtitle,
+            string dateAdded, bool published, UserClipItemCellType cellType) : base(id, title, subtitle,
             backgroundImageSource, itemTapped)
         {
-            _dateAdded = dataAdded;
+            _dateAdded = dateAdded;
             _isPublishingEnabled = true;
             IsPublished = published;
             _OnShareTapped = shareCommand;
@@ -175,7 +175,7 @@ namespace WelveRel.ViewModel
                         if (_page != null)
                         {
                             await _page.DisplayAlert("",
-                                (Device.RuntimePlatform.Equals("iOS")) ? AppTextResources.FOOTAGE_DOWNLOAD_OK_TEXT : AppTextResources.FOOTAGE_DOWNLOAD_ANDROID_OK_TEXT,
+                                (Device.RuntimePlatform.Equals(Device.iOS)) ? AppTextResources.FOOTAGE_DOWNLOAD_OK_TEXT : AppTextResources.FOOTAGE_DOWNLOAD_ANDROID_OK_TEXT,
                                 AppTextResources.MISC_OK);
                         }
                     }

@@ -16,12 +16,12 @@ namespace WelveRel.UIForms.Views {
 
         protected override DataTemplate OnSelectTemplate(object item, BindableObject container) {
             if (item is UserClipItem) {
-                UserClipItem itemDate = item as UserClipItem;
+                UserClipItem clipItem = item as UserClipItem;
 
-                if (itemDate == null)
+                if (clipItem == null)
                     return null;
 
-                switch (itemDate.CellType) {
+                switch (clipItem.CellType) {
 
                     case UserClipItem.UserClipItemCellType.ClipCell:
                         return clipCellTemplate;

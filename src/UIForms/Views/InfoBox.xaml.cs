@@ -16,7 +16,7 @@ namespace WelveRel.UIForms.Views
         protected const uint FadeTimeMs = 500;
         protected const int AbortTimeStepMs = 100;
 
-        protected TapGestureRecognizer hideTabRecognizer;
+        protected TapGestureRecognizer hideTapRecognizer;
 
         public static readonly BindableProperty TextProperty =
                         BindableProperty.Create("Text", typeof(string), typeof(InfoBox), null, BindingMode.OneWay,
@@ -63,16 +63,16 @@ namespace WelveRel.UIForms.Views
             set;
         }
 
-        public TapGestureRecognizer HideTabRecognizer
+        public TapGestureRecognizer HideTapRecognizer
         {
             get
             {
-                if (hideTabRecognizer == null)
+                if (hideTapRecognizer == null)
                 {
-                    hideTabRecognizer = new TapGestureRecognizer();
-                    hideTabRecognizer.Tapped += (s, e) => { AbortAnimation = true; };
+                    hideTapRecognizer = new TapGestureRecognizer();
+                    hideTapRecognizer.Tapped += (s, e) => { AbortAnimation = true; };
                 }
-                return hideTabRecognizer;
+                return hideTapRecognizer;
             }
         }
 
@@ -88,7 +88,7 @@ namespace WelveRel.UIForms.Views
 
             this.SizeChanged += InfoBox_SizeChanged;
 
-            this.GestureRecognizers.Add(HideTabRecognizer);
+            this.GestureRecognizers.Add(HideTapRecognizer);
         }
 
         public void TriggerShowInfo()
@@ -120,7 +120,7 @@ namespace WelveRel.UIForms.Views
             this.IsVisible = true;
             await this.TranslateTo(0, 0, FadeTimeMs, Easing.CubicOut);  
 
-            for (var waitCount = AbortTimeStepMs; waitCount > 0 && !AbortAnimation && ShowInfo; waitCount--)
+            for (var waitCount = ShowTimeMs / AbortTimeStepMs; waitCount > 0 && !AbortAnimation && ShowInfo; waitCount--)
             {
                 await Task.Delay(AbortTimeStepMs);
             }

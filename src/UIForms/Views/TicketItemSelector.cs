@@ -17,13 +17,13 @@ namespace WelveRel.UIForms.Views {
         }
 
         protected override DataTemplate OnSelectTemplate(object item, BindableObject container) {
-            TicketItem itemDate = item as TicketItem;
+            TicketItem ticketItem = item as TicketItem;
 
-            if (itemDate == null) {
+            if (ticketItem == null) {
                 return null;
             }
 
-            switch (itemDate.CellType) {
+            switch (ticketItem.CellType) {
 
                 case TicketItem.TicketItemCellType.FirstTicketCell:
                     return ticketCellFirstTemplate;

@@ -6,7 +6,7 @@ namespace WelveRel.UIForms.Views
     {
         public const string EffectNamespace = "Example";
 
-        public UnderlineEffect() : base(string.Format("{0}.{1}", "Example", "UnderlineEffect"))
+        public UnderlineEffect() : base(string.Format("{0}.{1}", EffectNamespace, "UnderlineEffect"))
         {
 
         }

@@ -19,7 +19,7 @@ namespace WelveRel.UIForms.Pages
         }
 
         public void OnLoginButtonTapped(object sender, EventArgs ea){
-            (((App) Application.Current).MainPage as MainPage).TabBarView_TabPressed(this, WelveRel.UIForms.Views.TabBarView.TabId.Account);
+            (Application.Current.MainPage as MainPage).TabBarView_TabPressed(this, WelveRel.UIForms.Views.TabBarView.TabId.Account);
         }
     }
 }

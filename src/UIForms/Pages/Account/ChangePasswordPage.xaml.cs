@@ -15,7 +15,7 @@ namespace WelveRel.UIForms.Pages
 		    this.ChangePasswordButton.Clicked += ChangePasswordButton_Clicked;
             this.CurrentPasswordEntry.TextChanged += this.EntryTextChanged;
             this.NewPasswordEntry.TextChanged += this.EntryTextChanged;
-            MessagingCenter.Subscribe<MainPage, Page>(this, "CurrentTabChanged", (sender, pageArg) => 
+            MessagingCenter.Subscribe<MainPage, Page>(this, MainPage.TAB_CHANGED_MESSAGE, (sender, pageArg) => 
             {
                 if (this.Equals(pageArg))
                 {

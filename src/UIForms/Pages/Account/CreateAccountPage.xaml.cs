@@ -44,7 +44,7 @@ namespace WelveRel.UIForms.Pages
             GlobalizationHelper.SetCurrentCulture(LanguageButtonsView.SelectedLanguage);
             Title = AppTextResources.REGISTER_TITLE.ToUpper();
             ((MainPage) Application.Current.MainPage).HeaderTitle = Title;
-            RegisterInfoEntry.Text = AppTextResources.REGISTER_INFOTEXT;
+            RegisterInfoLabel.Text = AppTextResources.REGISTER_INFOTEXT;
             FirstNameEntry.Placeholder = AppTextResources.ACCOUNT_FIRSTNAME_PLACEHOLDER;
             LastNameEntry.Placeholder = AppTextResources.ACCOUNT_NAME_PLACEHOLDER;
             EmailEntry.Placeholder = AppTextResources.MISC_EMAIL_DUMMY;
@@ -60,8 +60,7 @@ namespace WelveRel.UIForms.Pages
 	        LastNameEntry.Text = lastName;
 	        EmailEntry.Text = email;
 
-	        var pwd = Convert.ToBase64String(System.Security.Cryptography.RandomNumberGenerator.GetBytes(24));
-	        PasswordEntry.Text = pwd;
+	        PasswordEntry.Text = Convert.ToBase64String(System.Security.Cryptography.RandomNumberGenerator.GetBytes(24));
 	        CreateClick(this, null);
 	    }
 

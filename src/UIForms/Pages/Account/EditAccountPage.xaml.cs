@@ -102,7 +102,7 @@ namespace WelveRel.UIForms.Pages
             Title = WelveRel.Resources.AppTextResources.EDIT_ACCOUNT_TITLE.ToUpper();
             ((MainPage)Application.Current.MainPage).HeaderTitle = Title;
             EmptyListLabel.Text = WelveRel.Resources.AppTextResources.EDIT_ACCOUNT_NOTLOADED;
-            EditAcccountText.Text = WelveRel.Resources.AppTextResources.EDIT_ACCOUNT_TEXT;
+            EditAccountText.Text = WelveRel.Resources.AppTextResources.EDIT_ACCOUNT_TEXT;
             FirstNameEntry.Placeholder = WelveRel.Resources.AppTextResources.ACCOUNT_FIRSTNAME_PLACEHOLDER;
             LastNameEntry.Placeholder = WelveRel.Resources.AppTextResources.ACCOUNT_NAME_PLACEHOLDER;
             EditButton.Text = WelveRel.Resources.AppTextResources.EDIT_ACCOUNT_EDIT_BUTTON.ToUpper();
@@ -173,8 +173,8 @@ namespace WelveRel.UIForms.Pages
         {
 			if (ValidAccountData())
 			{
-				string fristNameText = FirstNameEntry.Text.Trim();
-				string secondNameText = LastNameEntry.Text.Trim();
+				string firstNameText = FirstNameEntry.Text.Trim();
+				string lastNameText = LastNameEntry.Text.Trim();
                 var selectedLanguage = LanguageButtonsView.SelectedLanguage;
 
                 ((App)Application.Current).SetGlobalBlockingLoadingIndicator(true);
@@ -183,11 +183,11 @@ namespace WelveRel.UIForms.Pages
 					FirstNameEntry.Unfocus();
 					LastNameEntry.Unfocus();
 
-					bool success = await BusinessFacade.Instance.UpdateAccount(fristNameText, secondNameText, selectedLanguage);
+					bool success = await BusinessFacade.Instance.UpdateAccount(firstNameText, lastNameText, selectedLanguage);
 					if (success)
 					{
-						FirstName = fristNameText;
-						LastName = secondNameText;
+						FirstName = firstNameText;
+						LastName = lastNameText;
                         Language = selectedLanguage;
                         SuccessMessage.IsVisible = true;
                         EditButton.IsVisible = false;

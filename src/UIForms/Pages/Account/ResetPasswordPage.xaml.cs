@@ -22,7 +22,7 @@ namespace WelveRel.UIForms.Pages
 			SendReset.Clicked += SendResetClicked;
 			EmailEntry.TextChanged += EmailEntryChanged;
 
-			MessagingCenter.Subscribe<MainPage, Page>(this, "CurrentTabChanged", (sender, pageArg) => {
+			MessagingCenter.Subscribe<MainPage, Page>(this, MainPage.TAB_CHANGED_MESSAGE, (sender, pageArg) => {
 				if (this.Equals(pageArg)) {
 					this.OnAppearing();
 				}
@@ -60,7 +60,7 @@ namespace WelveRel.UIForms.Pages
 				}
 				(Application.Current as App).SetGlobalBlockingLoadingIndicator (false);
 			} else {
-				var alert = this.DisplayAlert (AppTextResources.MISC_ERROR, AppTextResources.RESET_PASSWORD_EMAIL_DIALOG_TEXT, AppTextResources.MISC_OK);
+				this.DisplayAlert (AppTextResources.MISC_ERROR, AppTextResources.RESET_PASSWORD_EMAIL_DIALOG_TEXT, AppTextResources.MISC_OK);
 			}
 		}
 

@@ -26,11 +26,11 @@ namespace WelveRel.UIForms.Pages
             BackMediaTabId = backMediaTabId;
             image.Source = source;
 
-            TapGestureRecognizer TitleTapRecognition = new TapGestureRecognizer();
-            TitleTapRecognition.Tapped += (sender, e) => {
+            TapGestureRecognizer backTapRecognizer = new TapGestureRecognizer();
+            backTapRecognizer.Tapped += (sender, e) => {
                 Back();
             };
-            this.customBackButton.GestureRecognizers.Add(TitleTapRecognition);
+            this.customBackButton.GestureRecognizers.Add(backTapRecognizer);
         }
 
         protected override void OnAppearing()

@@ -68,8 +68,6 @@ namespace WelveRel.UIForms.Pages
 			try {
 				var medias = await BusinessFacade.Instance.GetFullMediaList ();
 
-				List<MediaData> medias2 = medias;
-
 				List<UserClipItem> spacerList = new List<UserClipItem>();
 				foreach(UserClipItem item in itemList)
 				{
@@ -80,9 +78,9 @@ namespace WelveRel.UIForms.Pages
 					itemList.Remove (item);
                 }
 
-                for (int i = 0; i < medias2.Count; i++)
+                for (int i = 0; i < medias.Count; i++)
                 {
-                    MediaData mediaData = medias2[i];
+                    MediaData mediaData = medias[i];
 
 					if (i < itemList.Count) {
 						UserClipItem item = itemList[i];
@@ -102,23 +100,23 @@ namespace WelveRel.UIForms.Pages
 						
 									ContentList.SelectedItem = null;
 								}
-							} catch (Exception e2) {
-								await this.ShowGeneralUserExceptionMessage (e2);
+							} catch (Exception ex) {
+								await this.ShowGeneralUserExceptionMessage (ex);
 							}
 						});
-						item.OnPublishTapped = new Command<object>((item2) =>
+						item.OnPublishTapped = new Command<object>((tappedItem) =>
 						{
-							PublishItem(item2 as UserClipItem);
+							PublishItem(tappedItem as UserClipItem);
 						});
 						
-						item.OnShareTapped = new Command<object>((item2) =>
+						item.OnShareTapped = new Command<object>((tappedItem) =>
 						{
 							ShareItem(mediaData);
 						});
 						
-						item.OnDeleteTapped = new Command<object>((item2) =>
+						item.OnDeleteTapped = new Command<object>((tappedItem) =>
 						{
-							DeleteItem (item2 as UserClipItem);
+							DeleteItem (tappedItem as UserClipItem);
 						});
 						
 						item.DateAdded = mediaData.DateAdded;
@@ -142,22 +140,22 @@ namespace WelveRel.UIForms.Pages
 
 										ContentList.SelectedItem = null;
 									}
-								} catch (Exception e2) {
-									await this.ShowGeneralUserExceptionMessage (e2);
+								} catch (Exception ex) {
+									await this.ShowGeneralUserExceptionMessage (ex);
 								}
 							}),
-							new Command<object>((item2) =>
+							new Command<object>((tappedItem) =>
 								{
-									PublishItem(item2 as UserClipItem);
+									PublishItem(tappedItem as UserClipItem);
 								}),
-							new Command<object>((item2) =>
+							new Command<object>((tappedItem) =>
 								{
 									ShareItem(mediaData);
 								}),
 							null,
-							new Command<object>((item2) =>
+							new Command<object>((tappedItem) =>
 								{
-									DeleteItem(item2 as UserClipItem);
+									DeleteItem(tappedItem as UserClipItem);
 								}),
 							mediaData.DateAdded,
 							mediaData.Published,
@@ -166,7 +164,7 @@ namespace WelveRel.UIForms.Pages
 						itemList.Add (item);
 					}
                 }
-				while (itemList.Count > medias2.Count) {
+				while (itemList.Count > medias.Count) {
 					itemList.RemoveAt (itemList.Count - 1);
 				}
 

@@ -88,7 +88,7 @@ namespace WelveRel.UIForms.Pages
 
 			DependencyService.Get<IGoogleAnalyticsService> ().TrackPageOpen ("Media Video");
 
-			if (Device.RuntimePlatform == "iOS")
+			if (Device.RuntimePlatform == Device.iOS)
 			{
 				// For some reason the iOS video player requires you to press play to initiate it, so do that.
 				videoPlayer.Play ();

@@ -10,15 +10,7 @@ using System.Threading.Tasks;
 
 using WelveRel.Resources;
 using WelveRel.BusinessData;
-
-
-using System;
 using System.Collections.Generic;
-using System.Threading.Tasks;
-using ZXing.Net.Mobile.Forms;
-using ZXing;
-using WelveRel.BusinessData;
-using WelveRel.Resources;
 
 
 namespace WelveRel.UIForms.Pages {
@@ -135,8 +127,7 @@ namespace WelveRel.UIForms.Pages {
 					}
 				} else {
 					try {
-						string data = result.ToString();
-						QRCodeScanned(data);
+						QRCodeScanned(result.ToString());
 					} catch (Exception ex) {
 						await ShowInvalidCodeAlert();
 					}

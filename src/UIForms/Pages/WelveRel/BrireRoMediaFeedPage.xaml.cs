@@ -58,13 +58,13 @@ namespace WelveRel.UIForms.Pages
 					var feedVideoData = backendFeedVideoList[i];
 					if (feedVideoData != null)
 					{
-						var thumbnailArtthumbnailArt = (feedVideoData.thumbnail_art != null) ? new Uri(feedVideoData.thumbnail_art) : null;
+						var thumbnailArtUri = (feedVideoData.thumbnail_art != null) ? new Uri(feedVideoData.thumbnail_art) : null;
 						if (i < this.itemList.Count)
 						{
 							var clipItem = this.itemList[i];
 							clipItem.Title = (feedVideoData.title != null) ? feedVideoData.title.ToUpper() : string.Empty;
 							clipItem.Subtitle = (feedVideoData.description != null) ? feedVideoData.description.ToUpper() : string.Empty;
-							clipItem.BackgroundURISource = thumbnailArtthumbnailArt;
+							clipItem.BackgroundURISource = thumbnailArtUri;
 							clipItem.ItemTappedCommand = new Command(
 								() =>
 								{
@@ -79,7 +79,7 @@ namespace WelveRel.UIForms.Pages
 									string.Empty,
 									(feedVideoData.title != null) ? feedVideoData.title.ToUpper() : string.Empty,
 									(feedVideoData.description != null) ? feedVideoData.description.ToUpper() : string.Empty,
-									thumbnailArtthumbnailArt,
+									thumbnailArtUri,
 									new Command(
 										() =>
 										{

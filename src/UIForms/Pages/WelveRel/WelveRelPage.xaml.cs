@@ -44,7 +44,7 @@ namespace WelveRel.UIForms.Pages
 
         private ObservableCollection<NavigationItem> CreateCells()
         {
-            var result = new ObservableCollection<NavigationItem>
+            return new ObservableCollection<NavigationItem>
                     {
                         new NavigationItem(AppTextResources.HOME_EXHIBITION_TITLE.ToUpper(), AppTextResources.HOME_EXHIBITION_SUBTITLE.ToUpper(), "exhibition.jpg", new Command(() => MainPage.NavigationPushAsync(this, new ExhibitionPage(), true))),
                        	new NavigationItem(AppTextResources.HOME_BESTOF_TITLE.ToUpper(), AppTextResources.HOME_BESTOF_SUBTITLE.ToUpper(), "bestof.jpg", new Command(() => MainPage.NavigationPushAsync(this, new BestOfFeedPage(),true))),
@@ -52,8 +52,6 @@ namespace WelveRel.UIForms.Pages
 						new NavigationItem(AppTextResources.HOME_LOCATION_TITLE.ToUpper(), AppTextResources.HOME_LOCATION_SUBTITLE.ToUpper(), "location.jpg", new Command(() => MainPage.NavigationPushAsync(this, new LocationDetailPage(), true))),
                         new NavigationItem(AppTextResources.HOME_BRIRERO_TITLE.ToUpper(), AppTextResources.HOME_BRIRERO_SUBTITLE.ToUpper(), "brirerovideos.jpg", new Command(() => MainPage.NavigationPushAsync(this, new BrireRoMediaFeedPage(), true)))
                     };
-
-            return result;
         }
 		#endregion
     }
