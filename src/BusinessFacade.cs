@@ -64,13 +64,13 @@ namespace WelveRel {
             if (userinfoResponse.Code == ResponseCode.UNAUTHORIZED) {
                 _AccountLogic.SetTokenInvalid();
             } else {
-                StandarResponseEvaluation(userinfoResponse, "GetTicketList direct GetUserInfo Request");
+                StandardResponseEvaluation(userinfoResponse, "GetTicketList direct GetUserInfo Request");
             }
 
             return tickets;
         }
 
-        public async Task<bool> ChangePasswort(String oldPassword, String newPassword) {
+        public async Task<bool> ChangePassword(String oldPassword, String newPassword) {
             return await _AccountLogic.ChangePassword(oldPassword, newPassword);
         }
 
@@ -224,7 +224,7 @@ namespace WelveRel {
         }
 
         public async Task<T> RetryableNetworkCall<T>(Func<Task<T>> networkCall, int timeoutRetry = 1, int invalidLoginRetry = 1) where T : ApiResponse {
-            RetryabledNetworkCall<T> retry = new RetryabledNetworkCall<T>(ReLogin, networkCall);			
+            RetryableNetworkCall<T> retry = new RetryableNetworkCall<T>(ReLogin, networkCall);			
             return await retry.TryWithRelogin(timeoutRetry, invalidLoginRetry);
         }
 
@@ -258,7 +258,7 @@ namespace WelveRel {
             return true;
         }
 
-        public static void StandarResponseEvaluation(ApiResponse response, string causingAction) {
+        public static void StandardResponseEvaluation(ApiResponse response, string causingAction) {
 
             switch (response.Code) {
             case ResponseCode.UNAUTHORIZED:

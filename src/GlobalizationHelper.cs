@@ -90,10 +90,10 @@ namespace WelveRel
         }
 
         /// <summary>
-        /// Gets or sets the persitent culture.
+        /// Gets or sets the persistent culture.
         /// </summary>
-        /// <value>The persitent culture.</value>
-        protected static string PersitentCulture
+        /// <value>The persistent culture.</value>
+        protected static string PersistentCulture
         {
             get
             {
@@ -109,8 +109,7 @@ namespace WelveRel
             {
                 if (Xamarin.Forms.Application.Current != null)
                 {
-                    IDictionary<string, object> Properties = Xamarin.Forms.Application.Current.Properties;
-                    Properties["lang"] = value;
+                    Xamarin.Forms.Application.Current.Properties["lang"] = value;
                 }
             }
         }
@@ -123,7 +122,7 @@ namespace WelveRel
         {
             if (!isInitialized)
             {                
-                string savedCulture = PersitentCulture;
+                string savedCulture = PersistentCulture;
                 if (savedCulture == null)
                 {
                     SetCurrentCulture(SystemCulture);
@@ -177,7 +176,7 @@ namespace WelveRel
             }
 
             ResourceCulture = defaultCulture;
-            PersitentCulture = defaultCulture.TwoLetterISOLanguageName;
+            PersistentCulture = defaultCulture.TwoLetterISOLanguageName;
 
             if (isInitialized)
             {
@@ -214,7 +213,7 @@ namespace WelveRel
             }
 
             ResourceCulture = defaultCulture;
-            PersitentCulture = defaultCulture.TwoLetterISOLanguageName;
+            PersistentCulture = defaultCulture.TwoLetterISOLanguageName;
 
             if (isInitialized)
             {

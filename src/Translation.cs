@@ -10,7 +10,7 @@ namespace WelveRel
 {
     /// <summary>
     /// Helper for translating Text.
-    /// Usage: Text="{i1:Translate abc}" Text="{i1:Translate appname.MyResource, Uppercase=True}" Text=""
+    /// Usage: Text="{i18n:Translate abc}" Text="{i18n:Translate appname.MyResource, Uppercase=True}" Text=""
     /// </summary>
     [ContentProperty("Text")]
     public class TranslateExtension : IMarkupExtension
@@ -23,7 +23,7 @@ namespace WelveRel
         /// <summary>
         /// Uppercase
         /// </summary>
-        public bool Uppercase { get; set; } //available properties: {i1: Translate Text=abc,Uppercase=true}
+        public bool Uppercase { get; set; } //available properties: {i18n: Translate Text=abc,Uppercase=true}
 
         /// <summary>
         /// Initializes a new instance of the <see cref="WelveRel.TranslateExtension"/> class.
@@ -80,8 +80,7 @@ namespace WelveRel
 
         public static String ProvideValueForErrorCode(int errorCode)
         {			
-            string key = null;
-            key = "ERROR_" + errorCode;
+            string key = "ERROR_" + errorCode;
             if (key == null)
                 return "";
             

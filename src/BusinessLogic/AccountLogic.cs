@@ -101,7 +101,7 @@ namespace WelveRel.BusinessLogic
                 SetTokenInvalid();
             }
 
-            BusinessFacade.StandarResponseEvaluation (response, "CreateAccount Request");
+            BusinessFacade.StandardResponseEvaluation (response, "CreateAccount Request");
 
             return false;
 
@@ -135,7 +135,7 @@ namespace WelveRel.BusinessLogic
 				SetTokenInvalid();
 			}
 
-			BusinessFacade.StandarResponseEvaluation (response, "Login Request");
+			BusinessFacade.StandardResponseEvaluation (response, "Login Request");
 
 
 
@@ -167,7 +167,7 @@ namespace WelveRel.BusinessLogic
                 SetTokenInvalid();
             }
 
-            BusinessFacade.StandarResponseEvaluation (response, "UpdateAccount Request");
+            BusinessFacade.StandardResponseEvaluation (response, "UpdateAccount Request");
 
 
             return false;
@@ -215,7 +215,7 @@ namespace WelveRel.BusinessLogic
                 SetTokenInvalid();
             }
 
-            BusinessFacade.StandarResponseEvaluation (response, "Change Password Request");
+            BusinessFacade.StandardResponseEvaluation (response, "Change Password Request");
 
 
             return false;
@@ -235,7 +235,7 @@ namespace WelveRel.BusinessLogic
                 SetTokenInvalid();
             }
 
-            BusinessFacade.StandarResponseEvaluation (response, "RequestPasswordForgotten Request");
+            BusinessFacade.StandardResponseEvaluation (response, "RequestPasswordForgotten Request");
 
 
             return false;
@@ -331,7 +331,7 @@ namespace WelveRel.BusinessLogic
         string nonPersistentEmail = "";
         string nonPersistentPassword = "";
 
-        #region persistent email+passworderror storing
+        #region persistent email+password storing
 
         string GetPersistentEmail() {
             return _Persistency.GetValue(_Persistency.EmailKey);

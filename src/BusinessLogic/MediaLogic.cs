@@ -38,7 +38,7 @@ namespace WelveRel.BusinessLogic
 
             }
 
-            BusinessFacade.StandarResponseEvaluation(response, "GetMediaList Request");
+            BusinessFacade.StandardResponseEvaluation(response, "GetMediaList Request");
 
 
             return null;
@@ -57,7 +57,7 @@ namespace WelveRel.BusinessLogic
             }
 
 
-            BusinessFacade.StandarResponseEvaluation(response, "GetMediaList Request");
+            BusinessFacade.StandardResponseEvaluation(response, "GetMediaList Request");
 
 
             return null;
@@ -77,7 +77,7 @@ namespace WelveRel.BusinessLogic
             };
 
 
-			BusinessFacade.StandarResponseEvaluation(response, "GetMediaList Request");
+			BusinessFacade.StandardResponseEvaluation(response, "GetMediaList Request");
 
 
             return null;
@@ -97,7 +97,7 @@ namespace WelveRel.BusinessLogic
 
             };
 
-			BusinessFacade.StandarResponseEvaluation(response, "DeleteFootage Request");
+			BusinessFacade.StandardResponseEvaluation(response, "DeleteFootage Request");
 
 
             return false;
@@ -117,7 +117,7 @@ namespace WelveRel.BusinessLogic
 
 			};
 
-			BusinessFacade.StandarResponseEvaluation(response, "PublishClip Request");
+			BusinessFacade.StandardResponseEvaluation(response, "PublishClip Request");
 
 
 			return false;
@@ -138,7 +138,7 @@ namespace WelveRel.BusinessLogic
 
 			};
 
-            BusinessFacade.StandarResponseEvaluation(response, "UploadFootage Request");
+            BusinessFacade.StandardResponseEvaluation(response, "UploadFootage Request");
 
 
 			return false;
@@ -158,7 +158,7 @@ namespace WelveRel.BusinessLogic
             }
 
 
-			BusinessFacade.StandarResponseEvaluation(response, "GetMediaList Request");
+			BusinessFacade.StandardResponseEvaluation(response, "GetMediaList Request");
 
 
             return null;
@@ -174,7 +174,7 @@ namespace WelveRel.BusinessLogic
             }
 
 
-			BusinessFacade.StandarResponseEvaluation(response, "GetMediaList Request");
+			BusinessFacade.StandardResponseEvaluation(response, "GetMediaList Request");
 
 
             return null;   
@@ -198,7 +198,7 @@ namespace WelveRel.BusinessLogic
 			}
 
 
-			BusinessFacade.StandarResponseEvaluation(response, "Get BrireRo Media House Video Feed Request");
+			BusinessFacade.StandardResponseEvaluation(response, "Get BrireRo Media House Video Feed Request");
 
 
 			return null;

@@ -4,13 +4,13 @@ using WelveRel.Network;
 
 namespace WelveRel.BusinessLogic
 {
-	public class RetryabledNetworkCall<T> where T : ApiResponse
+	public class RetryableNetworkCall<T> where T : ApiResponse
     {
         private Func<Task<T>> NetworkCall;
         private Func<Task<bool>> LoginTask;
 
 
-        public RetryabledNetworkCall(Func<Task<bool>> loginTask, Func<Task<T>> networkCall ) {
+        public RetryableNetworkCall(Func<Task<bool>> loginTask, Func<Task<T>> networkCall ) {
             NetworkCall = networkCall;
 
             LoginTask = loginTask;
@@ -34,9 +34,9 @@ namespace WelveRel.BusinessLogic
             {
 				if (invalidLoginRetry > 0)
 				{
-					var loginSucessful = await LoginTask();
+					var loginSuccessful = await LoginTask();
 
-					if (loginSucessful)
+					if (loginSuccessful)
 					{
 						return await TryWithRelogin(timeoutRetry, --invalidLoginRetry);
 					}
@@ -51,7 +51,7 @@ namespace WelveRel.BusinessLogic
 
 			try
 			{
-                BusinessFacade.StandarResponseEvaluation(response, "TryWithRelogin Call timeoutRetry: " + timeoutRetry + " invalidLoginRetry: "+ invalidLoginRetry);
+                BusinessFacade.StandardResponseEvaluation(response, "TryWithRelogin Call timeoutRetry: " + timeoutRetry + " invalidLoginRetry: "+ invalidLoginRetry);
 			}
 			catch (Exception exc)
 			{

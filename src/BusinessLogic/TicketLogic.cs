@@ -38,7 +38,7 @@ namespace WelveRel.BusinessLogic
             }
 
 
-            BusinessFacade.StandarResponseEvaluation (response, "AddTicket Request");
+            BusinessFacade.StandardResponseEvaluation (response, "AddTicket Request");
 
             return false;
 
@@ -51,7 +51,7 @@ namespace WelveRel.BusinessLogic
                 return true;
             }
 
-            BusinessFacade.StandarResponseEvaluation (response, "ValidateTicket Request");
+            BusinessFacade.StandardResponseEvaluation (response, "ValidateTicket Request");
 
             return false;
         }

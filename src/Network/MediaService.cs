@@ -11,18 +11,15 @@ namespace WelveRel.Network
 	public class MediaHelper
 	{
 		public async Task<MediaResponse> GetMediaList(string loginToken){
-			MediaResponse feedResponse = await Network.NetworkFacade.Instance.GetMediaList (loginToken);
-			return feedResponse;
+			return await Network.NetworkFacade.Instance.GetMediaList (loginToken);
 		}
 
 		public async Task<ApiResponse> DeleteFootage(string loginToken, string mediaId){
-			ApiResponse feedResponse = await Network.NetworkFacade.Instance.DeleteFootage (loginToken, mediaId);
-			return feedResponse;
+			return await Network.NetworkFacade.Instance.DeleteFootage (loginToken, mediaId);
 		}
 
 		public async Task<ApiResponse> PublishClip(string loginToken, string mediaId){
-			ApiResponse feedResponse = await Network.NetworkFacade.Instance.PublishClip (loginToken, mediaId);
-			return feedResponse;
+			return await Network.NetworkFacade.Instance.PublishClip (loginToken, mediaId);
 		}
 	}
 }

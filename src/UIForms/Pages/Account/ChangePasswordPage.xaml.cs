@@ -60,7 +60,7 @@ namespace WelveRel.UIForms.Pages
 
 	        try
 	        {
-	            bool success = await BusinessFacade.Instance.ChangePasswort(this.CurrentPasswordEntry.Text, this.NewPasswordEntry.Text);
+	            bool success = await BusinessFacade.Instance.ChangePassword(this.CurrentPasswordEntry.Text, this.NewPasswordEntry.Text);
 
 	            if (!success)
 	            {

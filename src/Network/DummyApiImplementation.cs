@@ -11,7 +11,7 @@ using WelveRel.BusinessData;
 
 namespace WelveRel.Network
 {
-	internal class DummyApiImpementation : IApiRequests
+	internal class DummyApiImplementation : IApiRequests
 	{
 		#region Implementation of IApiRequests
         public Task<ApiResponse> AddTicket (string token, string ticketCode)
